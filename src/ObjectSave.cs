@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members or behaviour of its own.
+/// </summary>
+public class ObjectSave : MonoBehaviour {
+}
