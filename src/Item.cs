@@ -210,9 +210,8 @@ public class Item : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, IDrag
                 int demKeo = PlayerPrefs.GetInt("slKeo" + id.ToString());
                 PlayerPrefs.SetInt("slKeo" + id.ToString(), demKeo + 1);
                 txtslKeo.text = (demKeo + 1).ToString();
-                // Ids 2 and 3 skip position saving, so their placement is not restored from
-                // "posx"/"posy".
-                if (id <= 1 || id >= 4)
+                // Id 2 skips position saving, so its placement is not restored from "posx"/"posy".
+                if (id <= 1 || id >= 3)
                 {
                     //save position
                     int dem = PlayerPrefs.GetInt("demKeo" + id.ToString());

@@ -32,6 +32,7 @@ public class Market : MonoBehaviour {
 			TouchCamera.instan.cam = false;
 
 			GameObject.Find ("Market").transform.localScale = new Vector3 (1, 1, 1);
+			RandomMarket.instan.donHang ();
 			imgden.SetActive (true);
 		}
 	}

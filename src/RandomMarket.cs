@@ -21,7 +21,29 @@ public class RandomMarket : MonoBehaviour {
 	public GameObject hang5;
 	public GameObject hang6;
 	public void Start () {
+		instan = this;
 		StartCoroutine(checklv());
+	}
+
+	/// <summary>
+	/// Rolls a new order of 4 of a random item for 40 to 79 gold, unless a cancel countdown runs.
+	/// </summary>
+	public void donHang(){
+		if (PlayerPrefs.GetInt ("huy2") == 1) {
+			return;
+		}
+		idvp = Random.Range (0, 64);
+		tien = Random.Range (40, 80);
+		imgvp.sprite = SpriteIconSx.instan.item [idvp];
+		txtsl.text = "4";
+		txttien.text = tien.ToString ();
+		PlayerPrefs.SetInt ("idvpsell", idvp);
+		PlayerPrefs.SetInt ("tienvpsell", tien);
+		Transform hang = txttien.transform.parent;
+		hang.localScale = Vector3.one;
+		for (int i = 0; i <= 10; i++) {
+			hang.GetChild (i).localScale = i <= 6 ? Vector3.one : Vector3.zero;
+		}
 	}
 
 	/// <summary>

@@ -74,7 +74,6 @@ public class SaveGame : MonoBehaviour {
 					gS.AddComponent<setOder> ();
 					gS.GetComponent<HamDaoMo> ().idsl = l;
 					gS.GetComponent<HamDaoMo>().time=timeSave(PlayerPrefs.GetInt ("time" + gS.gameObject.name), timeht,gS.gameObject.name);
-					StartCoroutine (gS.GetComponent<HamDaoMo> ().timeDaoMo ());
 				} else if(j>7 && j<17){// trang tri
 					gS.AddComponent<setOder> ();
 					gS.GetComponent<Decoration> ().idsl = l;
@@ -296,7 +295,7 @@ public class SaveGame : MonoBehaviour {
 				objTree.GetComponent<Filed> ().sprite.sprite = HatGiong.instance.cay1 [idtree];
 				objTree.GetComponent<Filed> ().iDTree = idtree;
 				if (idtree == 0) {
-					objTree.GetComponent<Filed> ().timelon = 180;
+					objTree.GetComponent<Filed> ().timelon = 90;
 				}if (idtree == 1) {
 					objTree.GetComponent<Filed> ().timelon = 240;
 				}if (idtree == 2) {
