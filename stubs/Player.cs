@@ -315,7 +315,7 @@ namespace UnityEngine
             foreach (var o in tree)
             {
                 o.destroyed = true;
-                foreach (var c in o.components) RemoveComponent(c);
+                foreach (var c in o.components.ToArray()) RemoveComponent(c);
                 objects.Remove(o);
             }
         }
