@@ -207,7 +207,7 @@ public class SaveGame : MonoBehaviour {
 											PlayerPrefs.SetInt ("iconsx" + j.ToString () + i.ToString (), PlayerPrefs.GetInt ("iconsx" + j.ToString () + i.ToString ()) - 2);
 											gS.GetComponent<HomeSx> ().sprVatPham2.sprite = SpriteIconSx.instan.sprite [idvp1];
 											gS.GetComponent<HomeSx> ().sprVatPham1.sprite = SpriteIconSx.instan.sprite [idvp2];
-											gS.GetComponent<HomeSx> ().timelive = time3 - (timeoff - timelive);
+											gS.GetComponent<HomeSx> ().timelive = time3 - (timeoff - timelive - time2);
 											StartCoroutine (gS.GetComponent<HomeSx> ().timeLive ());
 										} else if (timeoff - timelive < time2 && timeoff - timelive > 0) {
 											gS.GetComponent<HomeSx> ().idVatNau.RemoveAt (0);
