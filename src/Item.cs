@@ -242,6 +242,7 @@ public class Item : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, IDrag
             {
                 // Shows a 2-second message in the system language.
                 Language.instan.language("Bạn không đủ tiền mua!", "You have not enought money");
+                Destroy(init);
             }
         }
         return idob;
