@@ -217,8 +217,8 @@ public class Item : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, IDrag
                     int dem = PlayerPrefs.GetInt("demKeo" + id.ToString());
                     // Position keys are id plus a running index with no separator; "demKeo"
                     // (capital K) is a different key from "demkeo" set in Start.
-                    PlayerPrefs.SetFloat("posx" + id.ToString() + dem.ToString(), target.x);
-                    PlayerPrefs.SetFloat("posy" + id.ToString() + dem.ToString(), target.y);
+                    PlayerPrefs.SetFloat("posx" + id.ToString() + dem.ToString(), init.transform.position.x);
+                    PlayerPrefs.SetFloat("posy" + id.ToString() + dem.ToString(), init.transform.position.y);
                     init.gameObject.name = init.gameObject.name + dem.ToString();
                     idob = dem;
 
