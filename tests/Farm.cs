@@ -29,4 +29,10 @@ public abstract class Farm
     protected static Sprite Sprite(string path) { return Find(path).GetComponent<SpriteRenderer>().sprite; }
     protected static float Scale(string path) { return Find(path).transform.localScale.x; }
     protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
+    protected static string ImageName(string path) { return Find(path).GetComponent<Image>().sprite.name; }
+
+    internal static void Save(params (string key, int value)[] prefs)
+    {
+        foreach (var p in prefs) PlayerPrefs.SetInt(p.key, p.value);
+    }
 }

@@ -4,21 +4,16 @@ using Xunit;
 /// <summary>Saved state set before a restart, and the player's harvest and feeding moves.</summary>
 static class AnimalsShop
 {
-    public static void Ints(params (string key, int value)[] prefs)
-    {
-        foreach (var p in prefs) PlayerPrefs.SetInt(p.key, p.value);
-    }
-
     public static void Level(int level, int max, int exp, int total)
     {
         PlayerPrefs.SetString("level", level.ToString());
-        Ints(("maxvalue", max), ("expvalue", exp), ("tongkinhnghiem", total));
+        Farm.Save(("maxvalue", max), ("expvalue", exp), ("tongkinhnghiem", total));
     }
 
     // One placed object of a shop kind; harvested 1 = idle, 0 = fed and its time ran out while away.
     public static void Placed(int kind, float x, float y, int harvested)
     {
-        Ints(("demKeo" + kind, 1), ("thuhoach" + kind + "0", harvested));
+        Farm.Save(("demKeo" + kind, 1), ("thuhoach" + kind + "0", harvested));
         PlayerPrefs.SetFloat("posx" + kind + "0", x);
         PlayerPrefs.SetFloat("posy" + kind + "0", y);
     }
@@ -38,7 +33,7 @@ public class J04Harvest : Farm
     [Fact]
     public void TheSickleOverARipePlotGivesTwoCropsAndExp()
     {
-        AnimalsShop.Ints(("idTreeOdat0", 0));
+        Save(("idTreeOdat0", 0));
         AnimalsShop.Restart();
         Run("tap Odat0");
         Assert.Equal(1f, Scale("PanelLiem"));
@@ -59,7 +54,7 @@ public class J05LevelUp : Farm
     [Fact]
     public void FiftyExpMakesLevelTwoWithCapsPlotDialogAndRewards()
     {
-        AnimalsShop.Ints(("expvalue", 46), ("tongkinhnghiem", 46), ("idTreeOdat0", 0));
+        Save(("expvalue", 46), ("tongkinhnghiem", 46), ("idTreeOdat0", 0));
         AnimalsShop.Restart();
         AnimalsShop.Harvest("Odat0", "-4 3");
         Assert.Equal("2", Text("txtLevel"));
@@ -80,7 +75,7 @@ public class J06Shop : Farm
     [Fact]
     public void ShopOpensListsEachTabAndCloses()
     {
-        AnimalsShop.Ints(("duynhat", 0));
+        Save(("duynhat", 0));
         AnimalsShop.Restart();
         var shop = Find("PanelShop").GetComponent<Animator>();
         Run("click ShopBtn btnShop");
@@ -167,7 +162,7 @@ public class J09Pens : Farm
     public void ASheepDroppedOnABoughtPenIsFedAndHarvested()
     {
         AnimalsShop.Level(2, 78, 0, 50);
-        AnimalsShop.Ints(("duynhat", 0), ("chayquangcao", 2), ("slVatPham9", 4));
+        Save(("duynhat", 0), ("chayquangcao", 2), ("slVatPham9", 4));
         AnimalsShop.Restart();
         Run("click ShopBtn farm");
         AnimalsShop.Buy(0, "2.5 -4.5");
@@ -194,13 +189,13 @@ public class RuleLevelUp : Farm
     [Fact]
     public void BelowTheThresholdStaysThenOneLevelPerHarvestCarryingTheRest()
     {
-        AnimalsShop.Ints(("expvalue", 45), ("tongkinhnghiem", 45), ("idTreeOdat0", 0), ("idTreeOdat1", 0));
+        Save(("expvalue", 45), ("tongkinhnghiem", 45), ("idTreeOdat0", 0), ("idTreeOdat1", 0));
         AnimalsShop.Restart();
         AnimalsShop.Harvest("Odat0", "-4 3");
         Assert.Equal("1", Text("txtLevel"));
         Assert.Equal("49/50", Text("txtExp"));
         Assert.Equal(0f, Scale("Odat6"));
-        AnimalsShop.Ints(("expvalue", 126), ("idTreeOdat0", 0));
+        Save(("expvalue", 126), ("idTreeOdat0", 0));
         AnimalsShop.Restart();
         AnimalsShop.Harvest("Odat0", "-4 3");
         Assert.Equal("2", Text("txtLevel"));
@@ -218,7 +213,7 @@ public class RuleLevelUp : Farm
     public void TheDialogAndRewardComeOncePerThreshold()
     {
         AnimalsShop.Level(2, 78, 20, 124);
-        AnimalsShop.Ints(("chayquangcao", 2), ("idTreeOdat0", 0), ("idTreeOdat1", 0));
+        Save(("chayquangcao", 2), ("idTreeOdat0", 0), ("idTreeOdat1", 0));
         AnimalsShop.Restart();
         Assert.False(Find("DialogLevel").activeSelf);
         AnimalsShop.Harvest("Odat0", "-4 3");
@@ -242,7 +237,7 @@ public class RuleStorageEdge : Farm
     public void FortyNineOfFiftyRefusesAHarvestFortyEightTakesIt()
     {
         // 48 eggs + the 1 starting food = 49 in storage; 49 crops in the barn.
-        AnimalsShop.Ints(("slLuongThuc", 49), ("slVatPham57", 48), ("idTreeOdat0", 0));
+        Save(("slLuongThuc", 49), ("slVatPham57", 48), ("idTreeOdat0", 0));
         AnimalsShop.Placed(0, 2.5f, -4.5f, 0);
         AnimalsShop.Restart();
         Run("tap nhakho");
@@ -252,7 +247,7 @@ public class RuleStorageEdge : Farm
         Assert.Contains("message: Storage is full!", AnimalsShop.Harvest(bird, "2.5 -4.5"));
         Assert.Equal(48, Pref("slVatPham57"));
 
-        AnimalsShop.Ints(("slLuongThuc", 48), ("slVatPham57", 47));
+        Save(("slLuongThuc", 48), ("slVatPham57", 47));
         AnimalsShop.Restart();
         Run("tap nhakho");
         AnimalsShop.Harvest("Odat0", "-4 3");
@@ -268,7 +263,7 @@ public class RuleBuyAndPlace : Farm
     [Fact]
     public void LevelLockOverlapTooLittleGoldAndTheCap()
     {
-        AnimalsShop.Ints(("duynhat", 0), ("cointText", 350));
+        Save(("duynhat", 0), ("cointText", 350));
         AnimalsShop.Restart();
         Run("click ShopBtn btnShop");
         Assert.True(Find("Container11/3/4").activeSelf);
@@ -303,13 +298,13 @@ public class RulePenFood : Farm
     public void ThreeFoodIsNotEnoughFourFeeds()
     {
         AnimalsShop.Placed(17, 2.5f, -4.5f, 1);
-        AnimalsShop.Ints(("slVatPham9", 3));
+        Save(("slVatPham9", 3));
         AnimalsShop.Restart();
         Assert.Contains("message: Not enough food.", AnimalsShop.Feed(pen, "2.5 -4.5"));
         Assert.Equal(3, Pref("slVatPham9"));
         Assert.True(Find(pen + "/3").activeSelf);
 
-        AnimalsShop.Ints(("slVatPham9", 4));
+        Save(("slVatPham9", 4));
         AnimalsShop.Restart();
         AnimalsShop.Feed(pen, "2.5 -4.5");
         Assert.Equal(0, Pref("slVatPham9"));

@@ -25,7 +25,7 @@ public abstract class FarmProduction : Farm
 
     protected static void Start(string key, int value)
     {
-        PlayerPrefs.SetInt(key, value);
+        Save((key, value));
         Run("restart", "wait 0.2");
     }
 

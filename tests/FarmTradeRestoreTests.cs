@@ -29,8 +29,6 @@ public abstract class TradeFarm : Farm
     }
 
     protected static Vector3 Where(string name) { return Find(name).transform.position; }
-    protected static float UIScale(string name) { return Find(name).transform.localScale.x; }
-    protected static string Icon(string name) { return Find(name).GetComponent<Image>().sprite.name; }
 }
 
 public class J13StorageAndBarn : TradeFarm
@@ -43,7 +41,7 @@ public class J13StorageAndBarn : TradeFarm
         PlayerPrefs.SetInt("slNongSan1", 4);
         PlayerPrefs.SetInt("slNongSan3", 6);
         Run("restart", "wait 0.2", "tap nhakho");
-        Assert.Equal(1f, UIScale("Storage"));
+        Assert.Equal(1f, Scale("Storage"));
         Assert.Equal("6", Text("txtSlKho"));
         Assert.Equal("50", Text("txtMaxKho"));
         Assert.Equal(0.12f, Find("SliderKho").GetComponent<Slider>().value, 3);
@@ -76,7 +74,7 @@ public class J14Mailbox : TradeFarm
         Assert.InRange(price, 90, 149);
         Assert.Equal(price.ToString(), Text("txtVangThu"));
         Assert.Equal("10", Text("txtCo"));
-        Assert.Equal("nongsan0", Icon("imgNongSan"));
+        Assert.Equal("nongsan0", ImageName("imgNongSan"));
         Assert.Contains("message: sold!", Run("click HopThuBtn ban"));
         Assert.Equal(2, Pref("slNongSan0"));
         Assert.Equal((1000 + price).ToString(), Text("txtVang"));
@@ -96,24 +94,24 @@ public class J15Market : TradeFarm
     {
         for (int i = 0; i < 64; i++) PlayerPrefs.SetInt("slVatPham" + i, 4);
         Run("restart", "wait 0.2", "tap cho");
-        Assert.Equal(1f, UIScale("Market"));
+        Assert.Equal(1f, Scale("Market"));
         int id = Pref("idvpsell"), price = Pref("tienvpsell");
         Assert.Equal(price.ToString(), Text("txttien1"));
         Run("click btnSell1 tien");
         Assert.Equal((1000 + price).ToString(), Text("txtVang"));
         Assert.Equal(0, Pref("slVatPham" + id));
-        Assert.Equal(0f, UIScale("hang1"));
+        Assert.Equal(0f, Scale("hang1"));
 
         Run("tap imgDen", "tap cho", "click btnHuy1 huy");
-        Assert.Equal(0f, UIScale("btnSell1"));
-        Assert.Equal(1f, UIScale("imgCho1"));
+        Assert.Equal(0f, Scale("btnSell1"));
+        Assert.Equal(1f, Scale("imgCho1"));
         Run("wait 1");
         Assert.Equal("0m. 19s.", Text("txtTimeHuy1"));
         Run("wait 19");
         Assert.Equal("0m. 0s.", Text("txtTimeHuy1"));
         Run("wait 1", "tap imgDen", "tap cho");
-        Assert.Equal(1f, UIScale("btnSell1"));
-        Assert.Equal(0f, UIScale("imgCho1"));
+        Assert.Equal(1f, Scale("btnSell1"));
+        Assert.Equal(0f, Scale("imgCho1"));
         Assert.Equal(Pref("tienvpsell").ToString(), Text("txttien1"));
     }
 }
@@ -124,10 +122,10 @@ public class J16ClearAnObstacle : TradeFarm
     public void ThunderNeedsAnOrbAndTheTreeStaysGone()
     {
         Run("tap cay0");
-        Assert.Equal(1f, UIScale("PhaHuy"));
+        Assert.Equal(1f, Scale("PhaHuy"));
         Assert.Equal(Where("cay0"), Where("PhaHuy"));
         Assert.Contains("message: Not enough item!", Run("tap PhaHuy"));
-        Assert.Equal(0f, UIScale("PhaHuy"));
+        Assert.Equal(0f, Scale("PhaHuy"));
 
         PlayerPrefs.SetInt("slVatPham63", 1);
         Run("restart", "wait 0.2", "tap cay0", "tap PhaHuy");
@@ -243,7 +241,7 @@ public class RuleIssue4 : TradeFarm
         for (int i = 0; i < 5; i++) Run("tap cho", "tap imgDen");
         Assert.Equal(1, Pref("huy2"));
         Assert.Equal(kept, Pref("tienvpsell"));
-        Assert.Equal(0f, UIScale("btnSell1"));
+        Assert.Equal(0f, Scale("btnSell1"));
     }
 
     [Fact]

@@ -7,12 +7,11 @@ public abstract class J18To26Farm : Farm
 {
     protected static void Restart(params (string key, int value)[] prefs)
     {
-        foreach (var p in prefs) PlayerPrefs.SetInt(p.key, p.value);
+        Save(prefs);
         Run("restart", "wait 1");
     }
 
     protected static bool Shown(string path) { return Find(path).activeSelf; }
-    protected static string ImageName(string path) { return Find(path).GetComponent<Image>().sprite.name; }
     protected static bool Playing(string path) { return Find(path).GetComponent<AudioSource>().isPlaying; }
     protected static Vector3 CameraAt() { return Find("Main Camera").transform.position; }
     protected static int Order(string path) { return Find(path).GetComponent<SpriteRenderer>().sortingOrder; }

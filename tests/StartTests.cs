@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class LoadingScreen
+public class J01LoadingScreen
 {
     [Fact]
     public void TheBarFillsAfterASecondThenPlayLoadsTheFarm()
@@ -24,7 +24,7 @@ public class LoadingScreen
     }
 }
 
-public class FirstStart : Farm
+public class J02FirstStart : Farm
 {
     [Fact]
     public void SeedsGoldLevelCapsShopAndPlots()
@@ -42,7 +42,7 @@ public class FirstStart : Farm
     }
 }
 
-public class PlantACrop : Farm
+public class J03PlantACrop : Farm
 {
     [Fact]
     public void ASeedDraggedOverEmptyPlotsPlantsEachAndGrows()
