@@ -151,7 +151,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return Player.FrameMs / 1000f; } }
-        public static float time { get { return Player.ms / 1000f; } }
     }
 
     public static class Application
@@ -161,7 +160,7 @@ namespace UnityEngine
         public static void LoadLevel(int index) { Player.pendingLoad = index; }
     }
 
-    public enum SystemLanguage { English, Vietnamese, French, German, Japanese, Unknown }
+    public enum SystemLanguage { English, Vietnamese, French }
 
     public static class PlayerPrefs
     {

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Escape, Space, Return }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { None, Escape }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
@@ -43,7 +43,7 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
     }
 
-    public enum RigidbodyConstraints2D { None, FreezePositionX, FreezePositionY, FreezeRotation }
+    public enum RigidbodyConstraints2D { None, FreezeRotation }
 
     public class Rigidbody2D : Component
     {
@@ -53,7 +53,7 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         internal bool live { get { return enabled && gameObject.inScene && gameObject.activeInHierarchy; } }
         internal bool Holds(Vector2 p)
         {

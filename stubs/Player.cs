@@ -146,7 +146,9 @@ namespace UnityEngine
         internal static void Print(Exception e)
         {
             if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-            string at = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
+            string at = "";
+            foreach (var line in (e.StackTrace ?? "").Split('\n'))
+                if (!line.Trim().StartsWith("at System.")) { at = line.Trim(); break; }
             output.Add(e.GetType().Name + ": " + e.Message + (at == "" ? "" : " (" + at + ")"));
         }
 

@@ -21,7 +21,7 @@ namespace UnityEngine.UI
 
     public class ContentSizeFitter : Behaviour
     {
-        public enum FitMode { Unconstrained, MinSize, PreferredSize }
+        public enum FitMode { Unconstrained, MinSize }
         public FitMode verticalFit;
     }
 }
