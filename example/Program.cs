@@ -63,6 +63,13 @@ public static class Host
                 else Tap(Need(Join(w, 1, w.Length)));
                 break;
             case "drag":
+                if (IsNumber(w[1]))
+                {
+                    Player.Press(new Vector2(Number(w[1]), Number(w[2])));
+                    for (int i = 3; i + 1 < w.Length; i += 2) Player.Move(new Vector2(Number(w[i]), Number(w[i + 1])));
+                    Player.Release();
+                    break;
+                }
                 int n = 0;
                 while (n < w.Length - 2 && IsNumber(w[w.Length - 1 - n])) n++;
                 n -= n % 2;
@@ -75,6 +82,9 @@ public static class Host
                 bool withInt = w.Length > 3 && int.TryParse(w[w.Length - 1], out _);
                 int m = withInt ? w.Length - 2 : w.Length - 1;
                 Click(Need(Join(w, 1, m)), w[m], withInt ? int.Parse(w[w.Length - 1]) : 0);
+                break;
+            case "enable":
+                Player.Enable(Need(Join(w, 1, w.Length)));
                 break;
             case "key":
                 if (w[1] == "escape") Player.Key(KeyCode.Escape);
@@ -129,7 +139,7 @@ public static class Host
     static void Tap(GameObject g)
     {
         if (g.GetComponent<Collider2D>() != null) Player.Tap(g.transform.position);
-        else
+        else if (Player.Shown(g))
         {
             Player.PressUI(g);
             Player.ReleaseUI(g);
@@ -138,6 +148,7 @@ public static class Host
 
     static void Click(GameObject g, string method, int arg)
     {
+        if (!Player.Shown(g)) return;
         foreach (var t in typeof(Filed).Assembly.GetTypes())
         {
             if (!typeof(MonoBehaviour).IsAssignableFrom(t)) continue;
@@ -170,6 +181,10 @@ public static class Host
         s.Append(", scale " + g.transform.localScale + ", position " + g.transform.position);
         var text = g.GetComponent<Text>();
         if (text != null) s.Append(", text \"" + text.text + "\"");
+        var renderer = g.GetComponent<Renderer>();
+        if (renderer != null) s.Append(", order " + renderer.sortingOrder);
+        var audio = g.GetComponent<AudioSource>();
+        if (audio != null) s.Append((audio.isPlaying ? ", audio playing" : ", audio stopped") + (audio.mute ? ", muted" : ""));
         var sr = g.GetComponent<SpriteRenderer>();
         if (sr != null) s.Append(", sprite " + Name(sr.sprite));
         var image = g.GetComponent<Image>();

@@ -93,11 +93,11 @@ public static class Scenes
         var lv2 = gc.AddComponent<level2>();
         var exit = gc.AddComponent<ExitGame>();
         gc.AddComponent<MobileRewardAd>();
-        sound.click = Obj("amClick", gc).AddComponent<AudioSource>();
-        sound.thuhoach = Obj("amThuHoach", gc).AddComponent<AudioSource>();
-        sound.phahuy = Obj("amPhaHuy", gc).AddComponent<AudioSource>();
-        sound.ban = Obj("amBan", gc).AddComponent<AudioSource>();
-        sound.lenLv = Obj("amLenLv", gc).AddComponent<AudioSource>();
+        sound.click = Sound("amClick", gc);
+        sound.thuhoach = Sound("amThuHoach", gc);
+        sound.phahuy = Sound("amPhaHuy", gc);
+        sound.ban = Sound("amBan", gc);
+        sound.lenLv = Sound("amLenLv", gc);
 
         var ui = Obj("Canvas", null, 0, 20);
         var imgDen = Hide(Img("imgDen", ui, "nenden").gameObject);
@@ -239,7 +239,9 @@ public static class Scenes
         Txt("txtCan", hopThu, "8", 0, 0);
         Txt("txtCo", hopThu, "0", 1, 0);
         Img("btnBan", hopThu, "ban", 0, -2);
-        Img("btnDong", hopThu, "dong", 3, 2);
+        var hm = Img("btnDong", hopThu, "dong", 3, 2).gameObject.AddComponent<HideMessage>();
+        hm.slmax = 8;
+        hm.txtsl = hopThu.transform.GetChild(3).GetComponent<Text>();
         Img("iconVang", hopThu, "vang", -1, -1);
         var txtTb = Txt("txtTitleThu", hopThu, "", 0, 2);
         Txt("txtVangThu", hopThu, "0", 0, -1);
@@ -258,9 +260,12 @@ public static class Scenes
 
         var ads = Hide(Img("DialogAds", ui, "quatang").gameObject);
         Txt("txtAds", ads, "+3");
-        var ca = Img("btnYes", ads, "co", -1, -1).gameObject.AddComponent<ControlAds>();
-        ca.dialogAds = ads;
-        ca.imgden = imgDen;
+        foreach (var g in new[] { Img("btnYes", ads, "co", -1, -1).gameObject, Img("btnGift", ui, "quatang", -8, -6).gameObject })
+        {
+            var ca = g.AddComponent<ControlAds>();
+            ca.dialogAds = ads;
+            ca.imgden = imgDen;
+        }
         Img("btnNoAds", ads, "khong", 1, -1);
 
         var dialogExit = Shrink(Img("DialogExit", ui, "thoat").gameObject);
@@ -285,14 +290,10 @@ public static class Scenes
         var setting = Shrink(Obj("DialogSetting", ui));
         var music = Img("Music", setting, "nhac").gameObject;
         var source = music.AddComponent<AudioSource>();
+        source.loop = true;
         var nhac = music.AddComponent<nhacnen>();
         nhac.source = source;
         nhac.text = Txt("txtMusic", music, "On");
-
-        var thongBao = Hide(Img("ThongBao", ui, "thongbao").gameObject);
-        var hm = Img("btnThongBao", thongBao, "ok", 0, -1).gameObject.AddComponent<HideMessage>();
-        hm.slmax = 8;
-        hm.txtsl = Txt("txtSlThu", thongBao, "0");
 
         var nd = imgDen.AddComponent<clickNenden>();
         nd.storage = kho;
@@ -460,6 +461,7 @@ public static class Scenes
 
     static GameObject MarketRow(GameObject market, int r)
     {
+        if (r > 1) return Hide(Img("hang" + r, market, "nenhang", 0, 3 - r).gameObject);
         var row = Obj("hang" + r, market, 0, 3 - r);
         Img("imgvp" + r, row, "vatpham", -4, 0);
         Txt("txtsl" + r, row, "4", -3, 0);
@@ -473,7 +475,6 @@ public static class Scenes
         huy.txtTime = Txt("txtTimeHuy" + r, row, "");
         Shrink(Img("imgCho" + r, row, "dongho").gameObject);
         Shrink(Txt("txtCho" + r, row, "").gameObject);
-        if (r > 1) Hide(row);
         return row;
     }
 
@@ -639,6 +640,13 @@ public static class Scenes
         g.AddComponent<setodervatnuoi>();
         g.transform.localScale = Vector3.zero;
         return g;
+    }
+
+    static AudioSource Sound(string name, GameObject parent)
+    {
+        var a = Obj(name, parent).AddComponent<AudioSource>();
+        a.playOnAwake = false;
+        return a;
     }
 
     static GameObject Hide(GameObject g)

@@ -48,6 +48,8 @@ namespace UnityEngine
             try { buildScene(index); } finally { building = false; }
             foreach (var b in behaviours.ToArray())
                 if (b.gameObject.inScene && b.gameObject.activeInHierarchy) Wake(b);
+            foreach (var g in objects.ToArray())
+                if (g.inScene && g.activeInHierarchy) PlayOnAwake(g);
         }
 
         public static GameObject Prefab(string name)
@@ -109,8 +111,16 @@ namespace UnityEngine
 
         public static void Tap(Vector2 point) { Press(point); Release(); }
 
+        public static bool Shown(GameObject ui)
+        {
+            if (ui.activeInHierarchy) return true;
+            output.Add(ui.name + " is not shown");
+            return false;
+        }
+
         public static void PressUI(GameObject ui)
         {
+            if (!Shown(ui)) return;
             mouse = ui.transform.position; held = down = overUI = true;
             events += () => Handle<IPointerDownHandler>(ui, h => h.OnPointerDown(new PointerEventData { position = mouse }));
             Step();
@@ -119,12 +129,13 @@ namespace UnityEngine
         public static void ReleaseUI(GameObject ui)
         {
             held = false; up = true;
-            events += () => Handle<IPointerUpHandler>(ui, h => h.OnPointerUp(new PointerEventData { position = mouse }));
+            events += () => { if (ui.activeInHierarchy) Handle<IPointerUpHandler>(ui, h => h.OnPointerUp(new PointerEventData { position = mouse })); };
             Step();
         }
 
         public static void DragUI(GameObject ui, params Vector2[] points)
         {
+            if (!Shown(ui)) return;
             PressUI(ui);
             for (int i = 0; i < points.Length; i++)
             {
@@ -132,6 +143,7 @@ namespace UnityEngine
                 bool first = i == 0;
                 events += () =>
                 {
+                    if (!ui.activeInHierarchy) return;
                     var data = new PointerEventData { position = mouse };
                     if (first) Handle<IBeginDragHandler>(ui, h => h.OnBeginDrag(data));
                     Handle<IDragHandler>(ui, h => h.OnDrag(data));
@@ -139,6 +151,17 @@ namespace UnityEngine
                 Step();
             }
             ReleaseUI(ui);
+        }
+
+        public static void Enable(GameObject g)
+        {
+            g.SetActive(true);
+            foreach (var c in g.components.ToArray())
+                if (c is MonoBehaviour b && !b.enabled)
+                {
+                    b.enabled = true;
+                    if (b.awoken && g.activeInHierarchy) Send(b, "OnEnable");
+                }
         }
 
         public static void Key(KeyCode k) { key = k; Step(); }
@@ -178,12 +201,21 @@ namespace UnityEngine
             var tree = new List<GameObject>();
             Collect(g, tree);
             foreach (var o in tree)
+            {
+                if (nowActive && o.activeInHierarchy) PlayOnAwake(o);
                 foreach (var c in o.components.ToArray())
                 {
                     if (!(c is MonoBehaviour b) || c.destroyed) continue;
                     if (!nowActive) coroutines.RemoveAll(r => r.owner == b);
                     else if (o.activeInHierarchy) Wake(b);
                 }
+            }
+        }
+
+        static void PlayOnAwake(GameObject g)
+        {
+            var a = g.GetComponent<AudioSource>();
+            if (a != null && a.enabled && a.playOnAwake) a.Play();
         }
 
         static void Wake(MonoBehaviour b)

@@ -27,9 +27,9 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public bool mute;
+        public bool mute, playOnAwake = true, loop;
         long playedAt = -1;
         public void Play() { playedAt = Player.ms; }
-        public bool isPlaying { get { return playedAt >= 0 && Player.ms - playedAt < 1000; } }
+        public bool isPlaying { get { return playedAt >= 0 && (loop || Player.ms - playedAt < 1000); } }
     }
 }

@@ -73,6 +73,7 @@ public class J14Mailbox : TradeFarm
         int price = Pref("goldhomthu");
         Assert.InRange(price, 90, 149);
         Assert.Equal(price.ToString(), Text("txtVangThu"));
+        Run("tap btnDong", "click HopThuBtn homthu");
         Assert.Equal("10", Text("txtCo"));
         Assert.Equal("nongsan0", ImageName("imgNongSan"));
         Assert.Contains("message: sold!", Run("click HopThuBtn ban"));

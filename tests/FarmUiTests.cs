@@ -22,13 +22,13 @@ public class J18VideoAd : J18To26Farm
     [Fact]
     public void TheGiftOffersAVideoWithoutAnAdItSaysSoAPaidAdGivesThreeDiamonds()
     {
-        Run("click btnYes btnGift");
+        Run("click btnGift btnGift");
         Assert.True(Shown("DialogAds") && Shown("imgDen"));
         Assert.Contains("message: Check internet connection", Run("click btnYes btnYes"));
         Assert.False(Shown("DialogAds") || Shown("imgDen"));
         Assert.Equal("20", Text("txtKimCuong"));
 
-        Run("click btnYes btnGift");
+        Run("click btnGift btnGift");
         MobileRewardAd.instance.rewardBasedVideoAd.LoadForTest();
         Run("click btnYes btnYes");
         Assert.Equal("23", Text("txtKimCuong"));
@@ -68,6 +68,7 @@ public class J20Music : J18To26Farm
     public void TheMusicButtonMutesAndUnmutesAndItsLabelAlternates()
     {
         var music = Find("Music").GetComponent<AudioSource>();
+        Assert.True(music.isPlaying);
         Run("click Music battat");
         Assert.True(music.mute);
         Assert.Equal("Off", Text("txtMusic"));
@@ -86,7 +87,7 @@ public class J21Language : J18To26Farm
         Assert.Equal("Cửa hàng", Text("txtShop"));
         Assert.Equal("logo_vi", ImageName("imgLogo"));
         Assert.Equal("bangten_vi", Sprite("bangten").name);
-        Assert.Contains("message: Kiểm tra kết nối internet", Run("click btnYes btnGift", "click btnYes btnYes"));
+        Assert.Contains("message: Kiểm tra kết nối internet", Run("click btnGift btnGift", "click btnYes btnYes"));
         Run("click Music battat");
         Assert.Equal("Tắt nhạc", Text("txtMusic"));
         Run("click ShopBtn btnShop", "wait 0.2");
@@ -104,7 +105,7 @@ public class J21Language : J18To26Farm
         Assert.Equal("Shop", Text("txtShop"));
         Assert.Equal("logo_en", ImageName("imgLogo"));
         Assert.Equal("bangten_en", Sprite("bangten").name);
-        Assert.Contains("message: Check internet connection", Run("click btnYes btnGift", "click btnYes btnYes"));
+        Assert.Contains("message: Check internet connection", Run("click btnGift btnGift", "click btnYes btnYes"));
     }
 }
 
@@ -159,10 +160,8 @@ public class J22ClosePanels : J18To26Farm
         Assert.False(Shown("imgDen"));
         Assert.True(TouchCamera.instan.cam);
 
-        Run("tap nhakho");
-        Find("ThongBao").SetActive(true);
-        Run("tap btnThongBao");
-        Assert.False(Shown("ThongBao") || Shown("imgDen"));
+        Run("click HopThuBtn homthu", "tap btnDong");
+        Assert.False(Shown("HopThu") || Shown("imgDen"));
     }
 }
 
@@ -198,10 +197,7 @@ public class J24Camera : J18To26Farm
     [Fact]
     public void ADragOnTheMapPansTheCameraATapMovesItToTheObject()
     {
-        Run("tap 0 -6");
-        Player.Press(new Vector2(0, -6));
-        Player.Move(new Vector2(1, -5));
-        Player.Release();
+        Run("tap 0 -6", "drag 0 -6 1 -5");
         Assert.Equal(new Vector3(-1, -1, -10), CameraAt());
         Run("drag Liem 0 -6 2 -4");
         Assert.Equal(new Vector3(-1, -1, -10), CameraAt());
@@ -212,14 +208,10 @@ public class J24Camera : J18To26Farm
     [Fact]
     public void ADragThatStartsOnAnObjectOnlyPans()
     {
-        Player.Press(new Vector2(7, 3));
-        Player.Move(new Vector2(7.5f, 3));
-        Player.Release();
+        Run("drag 7 3 7.5 3");
         Assert.Equal(new Vector3(-0.5f, 0, -10), CameraAt());
         Assert.Equal(0f, Scale("Storage"));
-        Player.Press(new Vector2(-4, 3));
-        Player.Move(new Vector2(-4, 3.5f));
-        Player.Release();
+        Run("drag -4 3 -4 3.5");
         Assert.Equal(0f, Scale("PanelGieoHat"));
     }
 }
@@ -250,8 +242,7 @@ public class J26Wipe : J18To26Farm
     public void AnEnabledXoaDeletesEverySavedKey()
     {
         Assert.True(PlayerPrefs.HasKey("cointText"));
-        Find("Xoa").GetComponent<xoa>().enabled = true;
-        Run("wait 0.1");
+        Run("enable Xoa", "wait 0.1");
         foreach (var key in new[] { "cointText", "cointKimC", "level", "bl", "duynhat", "slkhoMax" })
             Assert.False(PlayerPrefs.HasKey(key), key);
     }
