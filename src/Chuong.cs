@@ -228,8 +228,8 @@ public class Chuong : MonoBehaviour
                 Language.instan.language("Nhà kho đầy!", "Storage is full!");
             }
         }
-        // Placing a new animal applies only while the demcon counter for this pen is 0, and it
-        // charges 120 gold. The clone lookup may find nothing, so any exception is swallowed.
+        // Placing a new animal applies only while the demcon counter for this pen is 0, sets it,
+        // and charges 120 gold. The clone lookup may find nothing, so any exception is swallowed.
         if (target.tag == "slime" && PlayerPrefs.GetInt("demcon" + id+idsl) == 0)
         {
             transform.GetChild(0).transform.localScale = new Vector3(0.005f, 0.005f, 0.005f);
@@ -238,6 +238,7 @@ public class Chuong : MonoBehaviour
             transform.GetChild(3).transform.localScale = new Vector3(0.005f, 0.005f, 0.005f);
             transform.GetChild(4).transform.localScale = new Vector3(0.005f, 0.005f, 0.005f);
             PlayerPrefs.SetInt("checkvat", 1);
+            PlayerPrefs.SetInt("demcon" + id + idsl, 1);
             try
             {
                 CoinText.instance.coingieohat(120);
@@ -253,6 +254,7 @@ public class Chuong : MonoBehaviour
             transform.GetChild(8).gameObject.SetActive(true);
             transform.GetChild(9).gameObject.SetActive(true);
             PlayerPrefs.SetInt("checkvat", 1);
+            PlayerPrefs.SetInt("demcon" + id + idsl, 1);
             try
             {
                 CoinText.instance.coingieohat(120);

@@ -127,9 +127,9 @@ public class Item : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, IDrag
             Destroy(init.GetComponent<CheckTrung>());
         }
 
-        // When the purchase count reaches the cap, the row is locked and the cap and level
+        // When a purchase brings the count to the cap, the row is locked and the cap and level
         // counters are raised.
-        if (Convert.ToInt32(txtslKeo.text) == Convert.ToInt32(txtslMax.text))
+        if (!check && Convert.ToInt32(txtslKeo.text) == Convert.ToInt32(txtslMax.text))
         {
             transform.parent.GetChild(4).gameObject.SetActive(true);
             PlayerPrefs.SetInt("slKeoMax" + id.ToString(), PlayerPrefs.GetInt("slKeoMax" + id.ToString()) + 1);

@@ -22,6 +22,19 @@ public class RandomMarket : MonoBehaviour {
 	public GameObject hang6;
 	public void Start () {
 		instan = this;
+		// A cancel countdown left running on quit ends on another day or once the time away
+		// covers it; otherwise it resumes with what is left.
+		if (PlayerPrefs.GetInt ("huy2") == 1) {
+			day = PlayerPrefs.GetInt ("daysell");
+			tgrun = PlayerPrefs.GetInt ("timesell");
+			tgout = System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second - PlayerPrefs.GetInt ("timeoutsell");
+			if (day != System.DateTime.Now.Day || tgout >= tgrun) {
+				PlayerPrefs.SetInt ("huy2", 0);
+			} else {
+				ExitOrder.instan.timehuy = tgrun - tgout;
+				ExitOrder.instan.giong ();
+			}
+		}
 		StartCoroutine(checklv());
 	}
 

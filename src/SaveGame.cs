@@ -58,9 +58,10 @@ public class SaveGame : MonoBehaviour {
 				}
 				//thu hoach trung cho gà
 				if (j == 0 || j == 3) {
-					// thuhoach 0 means not yet ready to harvest, so only those resume a countdown.
-					if (PlayerPrefs.GetInt ("thuhoach" + j.ToString () + i.ToString ()) == 0) {
-						gS.GetComponent<Livestock> ().idsl = l;
+					// thuhoach 0 means fed and not yet harvested, so only those resume a countdown;
+					// one never fed has no key and comes back hungry.
+					gS.GetComponent<Livestock> ().idsl = l;
+					if (PlayerPrefs.GetInt ("thuhoach" + j.ToString () + i.ToString (), 1) == 0) {
 						gS.GetComponent<Livestock> ().timestock = timeSave(PlayerPrefs.GetInt ("time" + gS.gameObject.name), timeht,gS.gameObject.name);
 						if (j == 0) {
 							gS.GetComponent<Livestock> ().status.AnimationName = "animation";
@@ -79,6 +80,8 @@ public class SaveGame : MonoBehaviour {
 					gS.GetComponent<Decoration> ().idsl = l;
 				}else if(j>16 && j<19){//thu nuoi
 					if (j == 17) {
+						gS.transform.GetChild (1).gameObject.AddComponent<setOderChild> ();
+						gS.transform.GetChild (2).gameObject.AddComponent<setOderChild> ();
 						gS.transform.GetChild (3).gameObject.SetActive (true);
 						gS.transform.GetChild (7).gameObject.SetActive (true);
 						gS.transform.GetChild (8).gameObject.SetActive (true);
@@ -91,8 +94,8 @@ public class SaveGame : MonoBehaviour {
 						gS.transform.GetChild(3).localScale = new Vector3(0.005f,0.005f,0.005f);
 						gS.transform.GetChild(4).localScale = new Vector3(0.005f,0.005f,0.005f);
 					}
-					if (PlayerPrefs.GetInt ("thuhoach" + j.ToString () + i.ToString ()) == 0) {
-						gS.GetComponent<Chuong> ().idsl = l;
+					gS.GetComponent<Chuong> ().idsl = l;
+					if (PlayerPrefs.GetInt ("thuhoach" + j.ToString () + i.ToString (), 1) == 0) {
 						gS.GetComponent<Chuong> ().timestock = timeSave(PlayerPrefs.GetInt ("time" + gS.gameObject.name), timeht,gS.gameObject.name);
 						gS.GetComponent<Chuong> ().status.AnimationName = "animation";
 						StartCoroutine (gS.GetComponent<Chuong> ().timeThuNuoi ());

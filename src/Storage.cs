@@ -55,8 +55,7 @@ public class Storage : MonoBehaviour
             {
                 imgchange.GetComponent<UnityEngine.UI.Image>().sprite = sprdialog;
             }
-            // Old cells are cleared first, because the category buttons add new ones without
-            // removing any.
+            // Old cells are cleared first, as the category buttons do.
             CreateScrollRect.instance.deleteitemNongSanPanel();
             int max = PlayerPrefs.GetInt("slkhoMax");
             storage.transform.localScale = Vector3.one;
@@ -78,10 +77,12 @@ public class Storage : MonoBehaviour
     }
     public void riu()
     {
+        CreateScrollRect.instance.deleteitemNongSanPanel();
         createListNS(12, 15);
     }
     public void dragon()
     {
+        CreateScrollRect.instance.deleteitemNongSanPanel();
         createListNS(8,11);
         createListNS(57,60);
     }
@@ -90,6 +91,7 @@ public class Storage : MonoBehaviour
     /// </summary>
     public void thuoc()
     {
+        CreateScrollRect.instance.deleteitemNongSanPanel();
         createListNS(0,7);
         createListNS(16,56);
         createListNS(61,63);

@@ -280,6 +280,9 @@ public class RuleBuyAndPlace : Farm
         Assert.True(Find("Container11/0/4").activeSelf);
         Assert.Equal(2, Pref("slKeoMax4"));
         Assert.Equal(5, Pref("levelSDungShop4"));
+        Run("tap Container11/0/6");
+        Assert.Equal(2, Pref("slKeoMax4"));
+        Assert.Equal(5, Pref("levelSDungShop4"));
 
         Run("click ShopBtn livestock");
         Assert.Contains("message: You have not enought money", AnimalsShop.Buy(0, "2.5 -4.5"));
@@ -309,5 +312,25 @@ public class RulePenFood : Farm
         AnimalsShop.Feed(pen, "2.5 -4.5");
         Assert.Equal(0, Pref("slVatPham9"));
         Assert.False(Find(pen + "/3").activeSelf);
+    }
+
+    [Fact]
+    public void AStockedPenTakesNoSecondAnimalOrGoldAndItsRestoredFencesDrawAboveIt()
+    {
+        AnimalsShop.Level(2, 78, 0, 50);
+        Save(("duynhat", 0), ("chayquangcao", 2));
+        AnimalsShop.Restart();
+        Run("click ShopBtn farm");
+        AnimalsShop.Buy(0, "2.5 -4.5");
+        Run("click ShopBtn livestock");
+        AnimalsShop.Buy(1, "2.5 -4.5");
+        Assert.Equal("480", Text("txtVang"));
+        AnimalsShop.Buy(1, "2.5 -4.5");
+        Assert.Equal("480", Text("txtVang"));
+
+        AnimalsShop.Restart();
+        int order = Find(pen).GetComponent<SpriteRenderer>().sortingOrder;
+        Assert.Equal(order + 1, Find(pen + "/1").GetComponent<SpriteRenderer>().sortingOrder);
+        Assert.Equal(order + 1, Find(pen + "/2").GetComponent<SpriteRenderer>().sortingOrder);
     }
 }

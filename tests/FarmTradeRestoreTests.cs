@@ -45,7 +45,7 @@ public class J13StorageAndBarn : TradeFarm
         Assert.Equal("6", Text("txtSlKho"));
         Assert.Equal("50", Text("txtMaxKho"));
         Assert.Equal(0.12f, Find("SliderKho").GetComponent<Slider>().value, 3);
-        Run("click nhakho dragon");
+        Run("click nhakho riu", "click nhakho dragon");
         var box = Find("ContainerKho").transform;
         Assert.Equal(2, box.childCount);
         Assert.Equal("mon8", box.GetChild(0).GetComponent<Image>().sprite.name);
@@ -217,7 +217,7 @@ public class RuleMailboxEdge : TradeFarm
     }
 }
 
-public class RuleIssue4 : TradeFarm
+public class RuleMarketOrderAndRestoredObjects : TradeFarm
 {
     [Fact]
     public void OpeningTheMarketRollsAnOrderButNotDuringACancel()
@@ -243,6 +243,32 @@ public class RuleIssue4 : TradeFarm
         Assert.Equal(1, Pref("huy2"));
         Assert.Equal(kept, Pref("tienvpsell"));
         Assert.Equal(0f, Scale("btnSell1"));
+    }
+
+    [Fact]
+    public void ACancelCountdownResumesAfterARestartLessTheTimeAwayAndEndsWhenThatCoversIt()
+    {
+        Run("tap cho", "click btnHuy1 huy", "wait 3", "restart 5", "wait 3");
+        Assert.Equal(1, Pref("huy2"));
+        Assert.InRange(Pref("timesell"), 9, 10);
+        Assert.Equal(0f, Scale("btnSell1"));
+
+        Run("restart 30", "wait 0.2");
+        Assert.Equal(0, Pref("huy2"));
+        Run("tap cho");
+        Assert.Equal(1f, Scale("btnSell1"));
+    }
+
+    [Fact]
+    public void ABoughtPhoenixAndPenNeverFedComeBackHungry()
+    {
+        Start("3", 5000);
+        Buy("livestock", 0, 4, 6);
+        Buy("farm", 0, 1, -12);
+        Run("restart", "wait 2", "tap phoenix(Clone)0", "drag Liem 4 6", "tap chuongcuu(Clone)0", "drag Liem 1 -12");
+        Assert.Equal("Hungry", Text("txttime"));
+        Assert.Equal(0, Pref("slVatPham57"));
+        Assert.Equal(0, Pref("slVatPham58"));
     }
 
     [Fact]
