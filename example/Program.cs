@@ -139,11 +139,7 @@ public static class Host
     static void Tap(GameObject g)
     {
         if (g.GetComponent<Collider2D>() != null) Player.Tap(g.transform.position);
-        else if (Player.Shown(g))
-        {
-            Player.PressUI(g);
-            Player.ReleaseUI(g);
-        }
+        else if (Player.PressUI(g)) Player.ReleaseUI(g);
     }
 
     static void Click(GameObject g, string method, int arg)

@@ -118,12 +118,13 @@ namespace UnityEngine
             return false;
         }
 
-        public static void PressUI(GameObject ui)
+        public static bool PressUI(GameObject ui)
         {
-            if (!Shown(ui)) return;
+            if (!Shown(ui)) return false;
             mouse = ui.transform.position; held = down = overUI = true;
             events += () => Handle<IPointerDownHandler>(ui, h => h.OnPointerDown(new PointerEventData { position = mouse }));
             Step();
+            return true;
         }
 
         public static void ReleaseUI(GameObject ui)
@@ -135,8 +136,7 @@ namespace UnityEngine
 
         public static void DragUI(GameObject ui, params Vector2[] points)
         {
-            if (!Shown(ui)) return;
-            PressUI(ui);
+            if (!PressUI(ui)) return;
             for (int i = 0; i < points.Length; i++)
             {
                 mouse = points[i];
