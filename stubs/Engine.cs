@@ -128,6 +128,7 @@ namespace UnityEngine
     {
         internal bool awoken, started;
         public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartCoroutine(this, routine); }
+        public void StopAllCoroutines() { Player.StopCoroutines(this); }
     }
 
     public sealed class Coroutine

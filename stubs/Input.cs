@@ -74,6 +74,7 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
+        public Transform transform { get { return collider ? collider.transform : null; } }
     }
 
     public static class Physics2D

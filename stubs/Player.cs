@@ -291,6 +291,8 @@ namespace UnityEngine
             return c;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) { coroutines.RemoveAll(r => r.owner == owner); }
+
         static void Resume(Coroutine c)
         {
             bool more;
