@@ -77,6 +77,7 @@ public class ButtonShop : MonoBehaviour {
 			panelShop.GetComponent<Animator>().SetBool("close",true);
 			check1 = false;
 			check = true;
+			TouchCamera.instan.cam=true;
 		}
 		ClickSetting.instance.clickbutton();
 	}

@@ -52,10 +52,10 @@ public class Chuong : MonoBehaviour
 
     void OnMouseDown()
     {
-        // Food stock for this pen is stored at id - 8; it is cached here and used by the tap
-        // display and the feeding trigger.
+        // Food stock for this pen is stored at id - 8; it is cached here for the tap display.
         slvp = PlayerPrefs.GetInt("slVatPham" + (id - 8).ToString());
-        gameObject.AddComponent<CheckTrung>();
+        if (GetComponent<CheckTrung>() == null)
+            gameObject.AddComponent<CheckTrung>();
         CheckTrung set = GetComponent<CheckTrung>();
         set.id = id;
         set.idSl = idsl;
@@ -117,10 +117,10 @@ public class Chuong : MonoBehaviour
     void OnTriggerEnter2D(Collider2D target)
     {
         // Feeding needs the matching food tag, the pen to be idle (bl) and the right animal id;
-        // each feeding costs 4 items, so slvp must be at least 4.
+        // each feeding costs 4 items, so the stored stock must be at least 4.
         if (target.tag == "cuufod" && bl && id == 17)
         {
-            if (slvp > 3)
+            if (PlayerPrefs.GetInt("slVatPham" + (id - 8).ToString()) > 3)
             {
                 transform.GetChild(3).gameObject.SetActive(false);
                 transform.GetChild(7).gameObject.SetActive(false);
@@ -142,9 +142,7 @@ public class Chuong : MonoBehaviour
                 bl = false;
                 check = true;
 
-                // slvp was read in OnMouseDown, so this write assumes no other change to the stock
-                // since that press.
-                PlayerPrefs.SetInt("slVatPham" + (id - 8).ToString(), slvp - 4);
+                PlayerPrefs.SetInt("slVatPham" + (id - 8).ToString(), PlayerPrefs.GetInt("slVatPham" + (id - 8).ToString()) - 4);
             }
             else
             {
@@ -154,7 +152,7 @@ public class Chuong : MonoBehaviour
 
         if (target.tag == "slimefod" && bl && id == 18)
         {
-            if (slvp > 3)
+            if (PlayerPrefs.GetInt("slVatPham" + (id - 8).ToString()) > 3)
             {
                 PlayerPrefs.SetInt("thuhoach" + id+idsl, 0);
                 status.AnimationName = "animation";
@@ -166,7 +164,7 @@ public class Chuong : MonoBehaviour
                 timestock = 240;
                 bl = false;
                 check = true;
-                PlayerPrefs.SetInt("slVatPham" + (id - 8).ToString(), slvp - 4);
+                PlayerPrefs.SetInt("slVatPham" + (id - 8).ToString(), PlayerPrefs.GetInt("slVatPham" + (id - 8).ToString()) - 4);
             }
             else
             {

@@ -196,8 +196,9 @@ public class Filed : MonoBehaviour
                 transform.GetChild(2).gameObject.SetActive(true);
                 PlayerPrefs.DeleteKey("idTree" + this.gameObject.name);
                 // Set to 1 rather than 0, so the plot no longer counts as ripe once the sprite is
-                // cleared.
+                // cleared; the timer chain still running after a harvest at 1 second left is ended.
                 timeFeild = 1;
+                StopAllCoroutines();
                 // The bay prefab's sprite is changed before each Instantiate, so the two copies
                 // show the produce and the experience icon.
                 bay.GetComponent<SpriteRenderer>().sprite = spr[iDTree];

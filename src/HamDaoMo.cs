@@ -36,9 +36,9 @@ public class HamDaoMo : MonoBehaviour {
 		
 	}
 	void OnMouseDown(){
-		// Each press adds another CheckTrung; GetComponent returns the first one, so later copies
-		// keep default ids.
-		gameObject.AddComponent<CheckTrung> ();
+		// The first press adds the CheckTrung; later presses reuse it.
+		if (GetComponent<CheckTrung> () == null)
+			gameObject.AddComponent<CheckTrung> ();
 		CheckTrung check = GetComponent<CheckTrung>();
 		check.id = id;
 		check.idSl = idsl;

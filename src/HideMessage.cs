@@ -14,7 +14,7 @@ public class HideMessage : MonoBehaviour, IPointerDownHandler
 
 	void Start () {
 		int id = PlayerPrefs.GetInt ("idvpThu");
-		txtsl.text = PlayerPrefs.GetInt ("slVatPham").ToString();
+		txtsl.text = PlayerPrefs.GetInt ("slVatPham" + id).ToString();
 	}
 	public void OnPointerDown(PointerEventData eventData){
 

@@ -128,7 +128,8 @@ public class HomeSx : MonoBehaviour {
 			for(int i=0;i<12;i++){
 				GameObject.Find("iconSanXuat").transform.GetChild(i).gameObject.SetActive(false);
 			}
-			(this.gameObject).AddComponent<CheckTrung>();
+			if((this.gameObject).GetComponent<CheckTrung>()==null)
+				(this.gameObject).AddComponent<CheckTrung>();
 			CheckTrung a=(this.gameObject).GetComponent<CheckTrung>();
 			a.id=id;
 			a.idSl=idsl;

@@ -96,6 +96,8 @@ public class HopThuBtn : MonoBehaviour {
 	}
 	public void ban(){
 		TouchCamera.instan.cam = true;
+		// A sale locks the mailbox; the panel still shows for a second, and a press then sells nothing.
+		if (time > 0) return;
 		// This needs at least 8 of the offered crop, and the sale removes exactly 8.
 		if (PlayerPrefs.GetInt ("slNongSan" + PlayerPrefs.GetInt ("nshomthu")) > 7) {
 			

@@ -46,22 +46,22 @@ public class Item : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, IDrag
         // being placed.
         transform.parent.transform.localScale = Vector3.one;
 
-        // Id 19 is an animated animal and gets the animation sort component. Every other id gets
-        // the sprite sort component.
-        if (id == 19)
+        // On an object that the drag spawned, id 19 is an animated animal and gets the animation
+        // sort component. Every other id gets the sprite sort component.
+        if (!check && id == 19)
         {
             init.AddComponent<setOderanim>();
         }
-        if (id != 19)
+        if (!check && id != 19)
         {
             init.AddComponent<setOder>();
         }
 
-        if (id != 1 && id != 2 && id != 19)
+        if (!check && id != 1 && id != 2 && id != 19)
         {
             init.GetComponent<SpriteRenderer>().sortingLayerName = "Default";
         }
-        if (id == 19)//animal
+        if (!check && id == 19)//animal
         {
             init.GetComponent<Renderer>().sortingLayerName = "Default";
         }

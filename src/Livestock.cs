@@ -62,7 +62,8 @@ public class Livestock : MonoBehaviour
     }
     private void OnMouseDown()
     {
-        gameObject.AddComponent<CheckTrung>();
+        if (GetComponent<CheckTrung>() == null)
+            gameObject.AddComponent<CheckTrung>();
         CheckTrung ch = GetComponent<CheckTrung>();
         ch.id = id;
         ch.idSl = idsl;
@@ -170,9 +171,7 @@ public class Livestock : MonoBehaviour
         }
         if (target.tag == "rongfod" && bl && id == 3)
         {
-            // This checks the count cached at the last tap, while the decrement below works on the
-            // stored count.
-            if (slvp > 0)
+            if (PlayerPrefs.GetInt("slVatPham" + (id + 8).ToString()) > 0)
             {
                 PlayerPrefs.SetInt("thuhoach" + id.ToString() + idsl.ToString(), 0);
                 animator.SetBool("dragon2", true);

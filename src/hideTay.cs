@@ -8,7 +8,7 @@ public class hideTay : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             // Hides this object when a click does not hit its own collider.
-            if (Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero).collider!=this.gameObject)
+            if (Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero).transform!=this.transform)
             {
                 gameObject.transform.localScale = Vector3.zero;
             }

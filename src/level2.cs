@@ -27,88 +27,85 @@ public class level2 : MonoBehaviour
     private void Update()
     {
         // Each block runs only when the stage matches, then advances the stage, so each threshold
-        // fires once. The stage goes from 0 straight to 2, so 1 is never written here. Up to stage
-        // 16, each block also requires the total to lie inside a window, e.g. 50 to 127 for this
-        // one. These windows do not overlap, so at most one of these blocks fires per frame.
-        if (PlayerPrefs.GetInt("chayquangcao")== 0 && PlayerPrefs.GetInt("tongkinhnghiem") >= 50 && PlayerPrefs.GetInt("tongkinhnghiem") < 128)
+        // fires once. The stage goes from 0 straight to 2, so 1 is never written here.
+        if (PlayerPrefs.GetInt("chayquangcao")== 0 && PlayerPrefs.GetInt("tongkinhnghiem") >= 50)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 2);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 2 && PlayerPrefs.GetInt("tongkinhnghiem") >= 128 && PlayerPrefs.GetInt("tongkinhnghiem") < 248)
+        if (PlayerPrefs.GetInt("chayquangcao") == 2 && PlayerPrefs.GetInt("tongkinhnghiem") >= 128)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 3);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 3 && PlayerPrefs.GetInt("tongkinhnghiem") >= 248 && PlayerPrefs.GetInt("tongkinhnghiem") < 448)
+        if (PlayerPrefs.GetInt("chayquangcao") == 3 && PlayerPrefs.GetInt("tongkinhnghiem") >= 248)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 4);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 4 && PlayerPrefs.GetInt("tongkinhnghiem") >= 448 && PlayerPrefs.GetInt("tongkinhnghiem") < 748)
+        if (PlayerPrefs.GetInt("chayquangcao") == 4 && PlayerPrefs.GetInt("tongkinhnghiem") >= 448)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 5);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 5 && PlayerPrefs.GetInt("tongkinhnghiem") >= 748 && PlayerPrefs.GetInt("tongkinhnghiem") < 1168)
+        if (PlayerPrefs.GetInt("chayquangcao") == 5 && PlayerPrefs.GetInt("tongkinhnghiem") >= 748)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 6);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 6 && PlayerPrefs.GetInt("tongkinhnghiem") >= 1168 && PlayerPrefs.GetInt("tongkinhnghiem") < 1708)
+        if (PlayerPrefs.GetInt("chayquangcao") == 6 && PlayerPrefs.GetInt("tongkinhnghiem") >= 1168)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 7);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 7 && PlayerPrefs.GetInt("tongkinhnghiem") >= 1708 && PlayerPrefs.GetInt("tongkinhnghiem") < 2348)
+        if (PlayerPrefs.GetInt("chayquangcao") == 7 && PlayerPrefs.GetInt("tongkinhnghiem") >= 1708)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 8);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 8 && PlayerPrefs.GetInt("tongkinhnghiem") >= 2348 && PlayerPrefs.GetInt("tongkinhnghiem") < 3108)
+        if (PlayerPrefs.GetInt("chayquangcao") == 8 && PlayerPrefs.GetInt("tongkinhnghiem") >= 2348)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 9);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 9 && PlayerPrefs.GetInt("tongkinhnghiem") >= 3108 && PlayerPrefs.GetInt("tongkinhnghiem") < 4008)
+        if (PlayerPrefs.GetInt("chayquangcao") == 9 && PlayerPrefs.GetInt("tongkinhnghiem") >= 3108)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 10);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 10 && PlayerPrefs.GetInt("tongkinhnghiem") >= 4008 && PlayerPrefs.GetInt("tongkinhnghiem") < 5058)
+        if (PlayerPrefs.GetInt("chayquangcao") == 10 && PlayerPrefs.GetInt("tongkinhnghiem") >= 4008)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 11);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 11 && PlayerPrefs.GetInt("tongkinhnghiem") >= 5058 && PlayerPrefs.GetInt("tongkinhnghiem") < 6258)
+        if (PlayerPrefs.GetInt("chayquangcao") == 11 && PlayerPrefs.GetInt("tongkinhnghiem") >= 5058)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 12);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 12 && PlayerPrefs.GetInt("tongkinhnghiem") >= 6258 && PlayerPrefs.GetInt("tongkinhnghiem") < 7598)
+        if (PlayerPrefs.GetInt("chayquangcao") == 12 && PlayerPrefs.GetInt("tongkinhnghiem") >= 6258)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 13);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 13 && PlayerPrefs.GetInt("tongkinhnghiem") >= 7598 && PlayerPrefs.GetInt("tongkinhnghiem") < 9068)
+        if (PlayerPrefs.GetInt("chayquangcao") == 13 && PlayerPrefs.GetInt("tongkinhnghiem") >= 7598)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 14);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 14 && PlayerPrefs.GetInt("tongkinhnghiem") >= 9068 && PlayerPrefs.GetInt("tongkinhnghiem") < 10668)
+        if (PlayerPrefs.GetInt("chayquangcao") == 14 && PlayerPrefs.GetInt("tongkinhnghiem") >= 9068)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 15);
         }
-        if (PlayerPrefs.GetInt("chayquangcao") == 15 && PlayerPrefs.GetInt("tongkinhnghiem") >= 10668 && PlayerPrefs.GetInt("tongkinhnghiem") < 12448)
+        if (PlayerPrefs.GetInt("chayquangcao") == 15 && PlayerPrefs.GetInt("tongkinhnghiem") >= 10668)
         {
             hiendialog();
             PlayerPrefs.SetInt("chayquangcao", 16);
         }
-        // From here on there is no upper bound, and the blocks run in order within the same frame.
-        // A total that already passes several later thresholds fires them all at once. For
-        // example, stage 16 with a total of 21228 fires blocks 16 through 20 and calls hiendialog
-        // five times.
+        // The blocks run in order within the same frame, so a total that already passes several
+        // thresholds fires them all at once. For example, stage 16 with a total of 21228 fires
+        // blocks 16 through 20 and calls hiendialog five times.
         if (PlayerPrefs.GetInt("chayquangcao") == 16 && PlayerPrefs.GetInt("tongkinhnghiem") >= 12448)
         {
             hiendialog();

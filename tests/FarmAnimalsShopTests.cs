@@ -96,6 +96,9 @@ public class J06Shop : Farm
         Assert.False(shop.GetBool("start"));
         Run("click ShopBtn1 btnShop1");
         Assert.True(shop.GetBool("start"));
+        Run("click ShopBtn1 btnShop1");
+        Assert.True(shop.GetBool("close"));
+        Assert.True(Find("Main Camera").GetComponent<TouchCamera>().cam);
     }
 
     static string Titles()
@@ -226,6 +229,13 @@ public class RuleLevelUp : Farm
         Assert.False(Find("DialogLevel").activeSelf);
         Assert.Equal("1100", Text("txtVang"));
         Assert.Equal("23", Text("txtKimCuong"));
+
+        // A total that passed two thresholds while the stage was still 0 fires both.
+        Save(("chayquangcao", 0));
+        AnimalsShop.Restart();
+        Assert.True(Find("DialogLevel").activeSelf);
+        Assert.Equal(3, Pref("chayquangcao"));
+        Assert.Equal("1300", Text("txtVang"));
     }
 }
 
@@ -266,6 +276,7 @@ public class RuleBuyAndPlace : Farm
         Save(("duynhat", 0), ("cointText", 350));
         AnimalsShop.Restart();
         Run("click ShopBtn btnShop");
+        Assert.DoesNotContain("Exception", Run("tap Container11/0/6"));
         Assert.True(Find("Container11/3/4").activeSelf);
         AnimalsShop.Buy(3, "2.5 -4.5");
         Assert.Null(Find("dragon(Clone)"));
@@ -332,5 +343,26 @@ public class RulePenFood : Farm
         int order = Find(pen).GetComponent<SpriteRenderer>().sortingOrder;
         Assert.Equal(order + 1, Find(pen + "/1").GetComponent<SpriteRenderer>().sortingOrder);
         Assert.Equal(order + 1, Find(pen + "/2").GetComponent<SpriteRenderer>().sortingOrder);
+    }
+
+    [Fact]
+    public void TwoDragonsOrPensTappedBeforeFeedingShareTheStoredFood()
+    {
+        Save(("demKeo3", 2), ("slVatPham11", 1), ("demKeo17", 2), ("thuhoach170", 1), ("thuhoach171", 1), ("slVatPham9", 4));
+        foreach (int kind in new[] { 3, 17 })
+            for (int i = 0; i < 2; i++)
+            {
+                PlayerPrefs.SetFloat("posx" + kind + i, 2.5f + 4 * i);
+                PlayerPrefs.SetFloat("posy" + kind + i, kind == 3 ? -8 : -4.5f);
+            }
+        AnimalsShop.Restart();
+        Run("tap dragon(Clone)0", "tap dragon(Clone)1", "drag thucan 2.5 -8");
+        Assert.Contains("message: Not enough food.", Run("drag thucan 6.5 -8"));
+        Assert.Equal(0, Pref("slVatPham11"));
+
+        Run("wait 3", "tap " + pen, "tap chuongcuu(Clone)1", "drag thucan 2.5 -4.5");
+        Assert.Contains("message: Not enough food.", Run("drag thucan 6.5 -4.5"));
+        Assert.Equal(0, Pref("slVatPham9"));
+        Assert.True(Find("chuongcuu(Clone)1/3").activeSelf);
     }
 }

@@ -68,16 +68,17 @@ public class J14Mailbox : TradeFarm
     [Fact]
     public void AVisitorBuysEightCropsThenTheMailboxLocks()
     {
-        PlayerPrefs.SetInt("slNongSan0", 10);
+        PlayerPrefs.SetInt("slNongSan0", 18);
         Run("restart", "wait 0.2", "click HopThuBtn homthu");
         int price = Pref("goldhomthu");
         Assert.InRange(price, 90, 149);
         Assert.Equal(price.ToString(), Text("txtVangThu"));
         Run("tap btnDong", "click HopThuBtn homthu");
-        Assert.Equal("10", Text("txtCo"));
+        Assert.Equal("18", Text("txtCo"));
         Assert.Equal("nongsan0", ImageName("imgNongSan"));
         Assert.Contains("message: sold!", Run("click HopThuBtn ban"));
-        Assert.Equal(2, Pref("slNongSan0"));
+        Run("click HopThuBtn ban");
+        Assert.Equal(10, Pref("slNongSan0"));
         Assert.Equal((1000 + price).ToString(), Text("txtVang"));
         Assert.Equal("5/50", Text("txtExp"));
         Run("wait 1.05");
