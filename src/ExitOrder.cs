@@ -57,10 +57,11 @@ public class ExitOrder : MonoBehaviour {
 
 		PlayerPrefs.SetInt ("timesell", timehuy);
 		// Every tick saves the remaining time, the seconds since local midnight and the day of the
-		// month.
-		int tg = System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second;
+		// month, from one reading of the clock.
+		System.DateTime now = System.DateTime.Now;
+		int tg = now.Hour * 3600 + now.Minute * 60 + now.Second;
 		PlayerPrefs.SetInt ("timeoutsell", tg);
-		PlayerPrefs.SetInt ("daysell", System.DateTime.Now.Day);
+		PlayerPrefs.SetInt ("daysell", now.Day);
 
 	}
 

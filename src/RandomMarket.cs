@@ -27,8 +27,9 @@ public class RandomMarket : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("huy2") == 1) {
 			day = PlayerPrefs.GetInt ("daysell");
 			tgrun = PlayerPrefs.GetInt ("timesell");
-			tgout = System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second - PlayerPrefs.GetInt ("timeoutsell");
-			if (day != System.DateTime.Now.Day || tgout >= tgrun) {
+			System.DateTime now = System.DateTime.Now;
+			tgout = now.Hour * 3600 + now.Minute * 60 + now.Second - PlayerPrefs.GetInt ("timeoutsell");
+			if (day != now.Day || tgout >= tgrun) {
 				PlayerPrefs.SetInt ("huy2", 0);
 			} else {
 				ExitOrder.instan.timehuy = tgrun - tgout;

@@ -36,9 +36,10 @@ public class SaveGame : MonoBehaviour {
 		if(!PlayerPrefs.HasKey("duynhat")){
 			PlayerPrefs.SetInt ("duynhat", 1);
 		}
-		// Seconds since midnight; timeSave only uses this when the saved day matches, so the
-		// offline gap never spans midnight.
-		int timeht = System.DateTime.Now.Hour*3600+System.DateTime.Now.Minute*60+System.DateTime.Now.Second;
+		// Seconds since midnight, from one reading of the clock; timeSave only uses this when the
+		// saved day matches, so the offline gap never spans midnight.
+		System.DateTime now = System.DateTime.Now;
+		int timeht = now.Hour*3600+now.Minute*60+now.Second;
 		for (int j = 0; j < 32; j++) {
 			// demKeo{j} holds how many objects of kind j were saved; positions are keyed by kind
 			// and index joined as text, so kind 1 index 11 and kind 11 index 1 share "posx111".
@@ -126,8 +127,10 @@ public class SaveGame : MonoBehaviour {
 								int time1 = arrayTime [idvp1];
 								int time2 = arrayTime [idvp2];
 								int time3 = arrayTime [idvp3];
-								// Offline seconds, e.g. left at 36000 and back at 36300 gives 300.
+								// Offline seconds, e.g. left at 36000 and back at 36300 gives 300. On another
+								// day every dish is done, as timeSave ends the other timers.
 								int timeoff = timeht - PlayerPrefs.GetInt ("timeout" + gS.gameObject.name); //time out game
+								if (PlayerPrefs.GetInt ("day" + gS.gameObject.name) != now.Day) timeoff = 86400;
 								int timelive = PlayerPrefs.GetInt ("time" + gS.gameObject.name);
 								int sprvp2 = PlayerPrefs.GetInt ("sprvp2" + gS.gameObject.name);
 								int sprvp1 = PlayerPrefs.GetInt ("sprvp1" + gS.gameObject.name);
@@ -231,23 +234,23 @@ public class SaveGame : MonoBehaviour {
 									} else if (sprvp2 == 1 && sprvp1 != 1 && sprvp3 != 1) {
 										gS.GetComponent<HomeSx> ().idVatNau.RemoveAt (0);
 										gS.GetComponent<HomeSx> ().sprVatPham2.sprite = SpriteIconSx.instan.sprite [idvp1];
-										if (timeoff - timelive >= time2 + time3) {
+										if (timeoff - timelive >= time3) {
 											gS.GetComponent<HomeSx> ().idVatNau.RemoveAt (0);
 											gS.GetComponent<HomeSx> ().idVatNau.RemoveAt (0);
 											PlayerPrefs.SetInt ("iconsx" + j.ToString () + i.ToString (), PlayerPrefs.GetInt ("iconsx" + j.ToString () + i.ToString ()) - 2);
 											gS.GetComponent<HomeSx> ().sprVatPham1.sprite = SpriteIconSx.instan.sprite [idvp2];
 											gS.GetComponent<HomeSx> ().sprVatPham3.sprite = SpriteIconSx.instan.sprite [idvp3];
-										} else if (timeoff - timelive - time2 < time3 && timeoff - timelive - time3 > 0) {
+										} else if (timeoff - timelive < time3 && timeoff - timelive > 0) {
 											gS.GetComponent<HomeSx> ().idVatNau.RemoveAt (0);
 											PlayerPrefs.SetInt ("iconsx" + j.ToString () + i.ToString (), PlayerPrefs.GetInt ("iconsx" + j.ToString () + i.ToString ()) - 1);
 											gS.GetComponent<HomeSx> ().sprVatPham1.sprite = SpriteIconSx.instan.sprite [idvp2];
-											gS.GetComponent<HomeSx> ().timelive = time3 - (timeoff - timelive - time2);
+											gS.GetComponent<HomeSx> ().timelive = time3 - (timeoff - timelive);
 											StartCoroutine (gS.GetComponent<HomeSx> ().timeLive ());
 										} else {
-											if (time2 - timeoff <= 0) {
+											if (timelive - timeoff <= 0) {
 												a = 1;
 											} else {
-												a = time2 - timeoff;
+												a = timelive - timeoff;
 											}
 											gS.GetComponent<HomeSx> ().timelive = a;
 											StartCoroutine (gS.GetComponent<HomeSx> ().timeLive ());
@@ -263,10 +266,10 @@ public class SaveGame : MonoBehaviour {
 											PlayerPrefs.SetInt ("iconsx" + j.ToString () + i.ToString (), PlayerPrefs.GetInt ("iconsx" + j.ToString () + i.ToString ()) - 1);
 											gS.GetComponent<HomeSx> ().sprVatPham3.sprite = SpriteIconSx.instan.sprite [idvp3];
 										} else {
-											if (time3 - timeoff <= 0) {
+											if (timelive - timeoff <= 0) {
 												a = 1;
 											} else {
-												a = time3 - timeoff;
+												a = timelive - timeoff;
 											}
 											gS.GetComponent<HomeSx> ().timelive = a;
 											StartCoroutine (gS.GetComponent<HomeSx> ().timeLive ());

@@ -12,9 +12,10 @@ public class TimeSave : MonoBehaviour {
 	{
 		PlayerPrefs.SetInt("time"+name,time);
     	// Seconds since midnight, from 0 to 86399. For example, 14:05:30 gives 50730. The day of
-    	// the month is saved beside it.
-    	int currentTime1=DateTime.Now.Hour*3600 + DateTime.Now.Minute*60 + DateTime.Now.Second;
+    	// the month is saved beside it, from the same reading of the clock.
+    	DateTime now=DateTime.Now;
+    	int currentTime1=now.Hour*3600 + now.Minute*60 + now.Second;
     	PlayerPrefs.SetInt("timeout"+name,currentTime1);
-    	PlayerPrefs.SetInt("day"+name,DateTime.Now.Day);
+    	PlayerPrefs.SetInt("day"+name,now.Day);
 	}
 }

@@ -100,6 +100,9 @@ public class J11MiningPit : FarmProduction
         Assert.False(Find(Pit + "/0").activeSelf);
         Assert.True(Find(Pit + "/1").activeSelf);
         Assert.Equal("1m. 29s.", Text("txttime"));
+        Object.Destroy(Find(Pit).GetComponent<CheckTrung>());
+        Run("wait 0.1");
+        Assert.Null(Find(Pit).GetComponent<CheckTrung>());
     }
 }
 
@@ -202,6 +205,29 @@ public class RuleProductionRestore : FarmProduction
         Run("wait 40");
         Assert.Equal("mon8,mon9,mon9", Out());
     }
+
+    [Fact]
+    public void ADishCookingWhenTheFirstOrSecondWasDoneKeepsItsSavedTimeAndAnotherDayEndsAll()
+    {
+        BuiltMill(8, 14);
+        PlayerPrefs.SetInt("spr3200", 1);
+        // Dishes 8, 9, 9 queued, S s waited (51 or 52 s left of the one cooking), away A s: the
+        // next dish shows T s later.
+        foreach (var (wait, away, done, t) in new[] { (70, 20, "mon8,,", 31), (70, 100, "mon8,mon9,", 11), (130, 20, "mon8,mon9,", 32) })
+        {
+            Cook(8); Cook(9); Cook(9);
+            Run("wait " + wait, "restart " + away, "wait 0.2", "wait " + (t - 1));
+            Assert.Equal(done, Out());
+            Run("wait 2");
+            Assert.NotEqual(done, Out());
+            Run("wait 70", "tap " + Mill, "tap " + Mill);
+        }
+
+        Cook(8); Cook(9);
+        int toMidnight = 86400 - (int)Player.Now.TimeOfDay.TotalSeconds;
+        Run("wait 10", "restart " + (toMidnight + 10), "wait 0.2");
+        Assert.Equal("mon8,mon9,", Out());
+    }
 }
 
 public class RuleDiamondSpeedUp : FarmProduction
@@ -219,5 +245,15 @@ public class RuleDiamondSpeedUp : FarmProduction
         Assert.Equal("1m. 29s.", Text("txttime"));
         Assert.False(Find(Pit + "/0").activeSelf);
         Assert.Equal(0, Pref("cointKimC"));
+    }
+
+    [Fact]
+    public void AHarvestAtTheLastSecondLeavesThePlotEmpty()
+    {
+        Run("tap Odat0", "drag HatGiong0 -4 3", "tap Odat0", "click btnKimCuong kimcuong", "drag Liem -4 3", "wait 2");
+        Assert.Equal(2, Pref("slNongSan0"));
+        Assert.Null(Sprite("Odat0/0"));
+        Run("drag Liem -4 3");
+        Assert.Equal(2, Pref("slNongSan0"));
     }
 }
