@@ -202,15 +202,15 @@ public class Filed : MonoBehaviour
                 // The bay prefab's sprite is changed before each Instantiate, so the two copies
                 // show the produce and the experience icon.
                 bay.GetComponent<SpriteRenderer>().sprite = spr[iDTree];
-                GameObject heart = Instantiate(bay, transform.position, Quaternion.identity);
-                heart.GetComponent<Bay>().id = 1;
+                GameObject nongsan = Instantiate(bay, transform.position, Quaternion.identity);
+                nongsan.GetComponent<Bay>().id = 1;
 
 
 
 
                 bay.GetComponent<SpriteRenderer>().sprite = SpriteIconSx.instan.exp;
-                GameObject hearte = Instantiate(bay, transform.position, Quaternion.identity);
-                hearte.GetComponent<Bay>().id = 2;
+                GameObject exp = Instantiate(bay, transform.position, Quaternion.identity);
+                exp.GetComponent<Bay>().id = 2;
 
 
                 // Clearing the sprite marks the plot empty so it can be planted again.

@@ -57,8 +57,8 @@ public class HieuUngPha : MonoBehaviour, IPointerDownHandler
 		yield return new WaitForSeconds (0.3f);
 		Level.instan.level (4);
 		bay.GetComponent<SpriteRenderer> ().sprite = SpriteIconSx.instan.exp;
-		GameObject obb1 = Instantiate (bay, transform.position, Quaternion.identity);
-		obb1.GetComponent<Bay> ().id = 2;
+		GameObject exp = Instantiate (bay, transform.position, Quaternion.identity);
+		exp.GetComponent<Bay> ().id = 2;
 		Destroy (pha);
 		Destroy (GameObject.Find (PlayerPrefs.GetString ("tendoituong")));
 		PlayerPrefs.SetInt ("checkhuy", 1);

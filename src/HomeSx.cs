@@ -272,7 +272,7 @@ public class HomeSx : MonoBehaviour {
        
     }
 
-    IEnumerator will()
+    IEnumerator hieuungketthuc()
     {
         GetComponent<SpriteRenderer>().sprite = end1;
 
@@ -320,7 +320,7 @@ public class HomeSx : MonoBehaviour {
             if (timelive == 1)
             {
                 transform.GetChild(4).gameObject.SetActive(false);
-                StartCoroutine(will());
+                StartCoroutine(hieuungketthuc());
             }
         }
 

@@ -111,8 +111,8 @@ public class HopThuBtn : MonoBehaviour {
 			PlayerPrefs.SetInt ("homthu", 1);
 
 			bay.GetComponent<SpriteRenderer>().sprite = SpriteIconSx.instan.exp;
-			GameObject obb1 = Instantiate (bay, transform.position, Quaternion.identity);
-			obb1.GetComponent<Bay> ().id = 2;
+			GameObject exp = Instantiate (bay, transform.position, Quaternion.identity);
+			exp.GetComponent<Bay> ().id = 2;
 			StartCoroutine (bienmat ());
 			time = 120;
 			lockhomthu.SetActive (true);

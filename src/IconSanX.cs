@@ -183,12 +183,12 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
                         nameHomeSx = PlayerPrefs.GetString("homesx");
 
                         // Each slot fills only if its cursor value matches and its sprite is
-                        // empty. yasuo advances the cursor, so the later ifs in the same frame see
+                        // empty. themVatNau advances the cursor, so the later ifs in the same frame see
                         // the old local value and cannot also fire.
                         if (numbericon == 0 && spr1.sprite == null)//xử lí spr1,spr2,spr3,kiểm tra icon
                         {
                             PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 0.ToString(), id);//lưu id icon
-                            yasuo(numbericon);
+                            themVatNau(numbericon);
                             spr1.sprite = icon;
                             // Only the first ingredient calls seed() on the building.
                             GameObject.Find(nameHomeSx).GetComponent<HomeSx>().seed();
@@ -200,7 +200,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
                         if (numbericon == 1 && spr2.sprite == null)
                         {
                             PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 1.ToString(), id);
-                            yasuo(numbericon);
+                            themVatNau(numbericon);
                             spr2.sprite = icon;
                             PlayerPrefs.SetInt("slNongSan" + idNgLieu.ToString(), PlayerPrefs.GetInt("slNongSan" + idNgLieu.ToString()) - 2);
                             PlayerPrefs.SetInt("slLuongThuc", PlayerPrefs.GetInt("slLuongThuc") - 2);
@@ -212,7 +212,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
                             if (PlayerPrefs.GetInt("spr3" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString()) == 1)
                             {
                                 PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 2.ToString(), id);
-                                yasuo(numbericon);
+                                themVatNau(numbericon);
                                 spr3.sprite = icon;
                                 PlayerPrefs.SetInt("slNongSan" + idNgLieu.ToString(), PlayerPrefs.GetInt("slNongSan" + idNgLieu.ToString()) - 2);
                                 PlayerPrefs.SetInt("slLuongThuc", PlayerPrefs.GetInt("slLuongThuc") - 2);
@@ -250,7 +250,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
                         if (numbericon == 0 && spr1.sprite == null)//xử lí spr1,spr2,spr3,kiểm tra icon
                         {
                             PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 0.ToString(), id);//lưu id icon
-                            yasuo(numbericon);
+                            themVatNau(numbericon);
                             spr1.sprite = icon;
                             GameObject.Find(nameHomeSx).GetComponent<HomeSx>().seed();
                             PlayerPrefs.SetInt("slVatPham" + idNgLieu.ToString(), PlayerPrefs.GetInt("slVatPham" + idNgLieu.ToString()) - 2);
@@ -259,7 +259,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
                         if (numbericon == 1 && spr2.sprite == null)
                         {
                             PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 1.ToString(), id);
-                            yasuo(numbericon);
+                            themVatNau(numbericon);
                             spr2.sprite = icon;
                             PlayerPrefs.SetInt("slVatPham" + idNgLieu.ToString(), PlayerPrefs.GetInt("slVatPham" + idNgLieu.ToString()) - 2);
                         }
@@ -268,7 +268,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
                             if (PlayerPrefs.GetInt("spr3" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString()) == 1)
                             {
                                 PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 2.ToString(), id);
-                                yasuo(numbericon);
+                                themVatNau(numbericon);
                                 spr3.sprite = icon;
                                 PlayerPrefs.SetInt("slVatPham" + idNgLieu.ToString(), PlayerPrefs.GetInt("slVatPham" + idNgLieu.ToString()) - 2);
                             }
@@ -284,7 +284,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
     /// Records the ingredient on the target building, then moves the slot cursor and slot count to
     /// numbericon + 1. Example: filling slot 0 sets both to 1.
     /// </summary>
-    private void yasuo(int numbericon)
+    private void themVatNau(int numbericon)
     {
         GameObject.Find(nameHomeSx).GetComponent<HomeSx>().idVatNau.Add(id);
         PlayerPrefs.SetInt("iconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString(), numbericon + 1);//luu icon+1

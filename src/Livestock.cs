@@ -81,9 +81,8 @@ public class Livestock : MonoBehaviour
             TouchCamera.instan.cam = false;
             TouchCamera.instan.obGo = gameObject.name;
             TouchCamera.instan.check = true;
-            // This local shadows the field vt2. From here it holds the camera position, which
-            // places the harvest panel and the food icon.
-            Vector3 vt2 = GameObject.Find("Main Camera").transform.position;
+            // The camera position places the harvest panel and the food icon.
+            Vector3 posMain = GameObject.Find("Main Camera").transform.position;
             // Food for this animal is stored at item index id + 8, e.g. id 3 reads "slVatPham11".
             // The count is cached in slvp.
             slvp = PlayerPrefs.GetInt("slVatPham" + (id + 8).ToString());
@@ -114,7 +113,7 @@ public class Livestock : MonoBehaviour
             }
             else
             {
-                GameObject.Find("PanelLiem").transform.position = new Vector3(vt2.x, vt2.y, 0);
+                GameObject.Find("PanelLiem").transform.position = new Vector3(posMain.x, posMain.y, 0);
                 GameObject.Find("PanelLiem").transform.localScale = Vector3.one;
                 GameObject.Find("PanelLiem").transform.GetChild(1).gameObject.SetActive(true);
             }
@@ -123,7 +122,7 @@ public class Livestock : MonoBehaviour
             if (bl)
             {
                 GameObject thucan = GameObject.Find("thucan");
-                thucan.transform.position = new Vector3(vt2.x, vt2.y + 2, 0);
+                thucan.transform.position = new Vector3(posMain.x, posMain.y + 2, 0);
                 thucan.transform.GetChild(0).GetComponent<Text>().text = slvp.ToString();
                 thucan.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
             }
@@ -194,11 +193,11 @@ public class Livestock : MonoBehaviour
                 // The prefab's sprite is set before each Instantiate so each clone takes that
                 // sprite. The prefab is left holding the exp sprite.
                 bay.GetComponent<SpriteRenderer>().sprite = SpriteIconSx.instan.item[id + 57];
-                GameObject A = Instantiate(bay, transform.position, Quaternion.identity);
-                A.transform.localScale = new Vector2(0.5f, 0.5f);
+                GameObject sanpham = Instantiate(bay, transform.position, Quaternion.identity);
+                sanpham.transform.localScale = new Vector2(0.5f, 0.5f);
                 bay.GetComponent<SpriteRenderer>().sprite = SpriteIconSx.instan.exp;
-                GameObject B = Instantiate(bay, transform.position, Quaternion.identity);
-                B.GetComponent<Bay>().id = 2;
+                GameObject exp = Instantiate(bay, transform.position, Quaternion.identity);
+                exp.GetComponent<Bay>().id = 2;
                 Level.instan.level(5);
                 // Produce is stored at item index id + 57, two per harvest, e.g. id 3 adds to
                 // "slVatPham60".

@@ -117,10 +117,10 @@ public class SaveGame : MonoBehaviour {
 						gS.GetComponent<HomeSx> ().prebuild();
 					} else {
 						Debug.Log ("luu time");
-						int icON = PlayerPrefs.GetInt ("iconsx" + j.ToString () + i.ToString ());
-						int CO = PlayerPrefs.GetInt ("counticonsx" + j.ToString () + i.ToString ());
-						if (icON >= 0) {
-							if (CO > 0) {
+						int slIcon = PlayerPrefs.GetInt ("iconsx" + j.ToString () + i.ToString ());
+						int countIcon = PlayerPrefs.GetInt ("counticonsx" + j.ToString () + i.ToString ());
+						if (slIcon >= 0) {
+							if (countIcon > 0) {
 								int idvp1 = PlayerPrefs.GetInt ("idiconsx" + j.ToString () + i + "0");// id nguyen lieu
 								int idvp2 = PlayerPrefs.GetInt ("idiconsx" + j.ToString () + i + "1");
 								int idvp3 = PlayerPrefs.GetInt ("idiconsx" + j.ToString () + i + "2");
@@ -137,7 +137,7 @@ public class SaveGame : MonoBehaviour {
 								int sprvp3 = PlayerPrefs.GetInt ("sprvp3" + gS.gameObject.name);
 								// With one item the remaining time is handled by timeSave like
 								// other timers.
-								if (CO == 1) {
+								if (countIcon == 1) {
 									gS.GetComponent<HomeSx> ().idVatNau.Add (idvp1);
 									gS.GetComponent<HomeSx> ().timelive = timeSave (PlayerPrefs.GetInt ("time" + gS.gameObject.name), timeht, gS.gameObject.name);
 									StartCoroutine (gS.GetComponent<HomeSx> ().timeLive ());
@@ -145,7 +145,7 @@ public class SaveGame : MonoBehaviour {
 								// sprvp flags equal to 1 mark items already finished before
 								// leaving; the rest are replayed against the offline time to see
 								// how many finished meanwhile.
-								if (CO == 2) {
+								if (countIcon == 2) {
 									gS.GetComponent<HomeSx> ().idVatNau.Add (idvp1);
 									gS.GetComponent<HomeSx> ().idVatNau.Add (idvp2);
 									if (sprvp2 != 1 && sprvp1 != 1) {
@@ -193,7 +193,7 @@ public class SaveGame : MonoBehaviour {
 										gS.GetComponent<HomeSx> ().sprVatPham1.sprite = SpriteIconSx.instan.sprite [idvp2];
 									}
 								}
-								if (CO == 3) {
+								if (countIcon == 3) {
 									gS.GetComponent<HomeSx> ().idVatNau.Add (idvp1);
 									gS.GetComponent<HomeSx> ().idVatNau.Add (idvp2);
 									gS.GetComponent<HomeSx> ().idVatNau.Add (idvp3);

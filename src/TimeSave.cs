@@ -14,8 +14,8 @@ public class TimeSave : MonoBehaviour {
     	// Seconds since midnight, from 0 to 86399. For example, 14:05:30 gives 50730. The day of
     	// the month is saved beside it, from the same reading of the clock.
     	DateTime now=DateTime.Now;
-    	int currentTime1=now.Hour*3600 + now.Minute*60 + now.Second;
-    	PlayerPrefs.SetInt("timeout"+name,currentTime1);
+    	int currentTime=now.Hour*3600 + now.Minute*60 + now.Second;
+    	PlayerPrefs.SetInt("timeout"+name,currentTime);
     	PlayerPrefs.SetInt("day"+name,now.Day);
 	}
 }
