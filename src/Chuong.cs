@@ -101,7 +101,7 @@ public class Chuong : MonoBehaviour
             {
                 
                 GameObject.Find("PanelLiem").transform.position = new Vector3(posMain.x,posMain.y,0);
-                GameObject.Find("PanelLiem").transform.localScale = new Vector3(1,1,1);
+                GameObject.Find("PanelLiem").transform.localScale = Vector3.one;
                 GameObject.Find("PanelLiem").transform.GetChild(1).gameObject.SetActive(true);
             }
             else
@@ -183,10 +183,10 @@ public class Chuong : MonoBehaviour
                     transform.GetChild(7).gameObject.SetActive(true);
                     transform.GetChild(8).gameObject.SetActive(true);
                     transform.GetChild(9).gameObject.SetActive(true);
-                    transform.GetChild(0).gameObject.transform.localScale = new Vector3(0, 0, 0);
-                    transform.GetChild(4).gameObject.transform.localScale = new Vector3(0, 0, 0);
-                    transform.GetChild(5).gameObject.transform.localScale = new Vector3(0, 0, 0);
-                    transform.GetChild(6).gameObject.transform.localScale = new Vector3(0, 0, 0);
+                    transform.GetChild(0).gameObject.transform.localScale = Vector3.zero;
+                    transform.GetChild(4).gameObject.transform.localScale = Vector3.zero;
+                    transform.GetChild(5).gameObject.transform.localScale = Vector3.zero;
+                    transform.GetChild(6).gameObject.transform.localScale = Vector3.zero;
                     status.AnimationName = null;
                     transform.GetChild(4).GetComponent<SkeletonAnimation>().AnimationName = null;
                     transform.GetChild(5).GetComponent<SkeletonAnimation>().AnimationName = null;
@@ -308,7 +308,7 @@ public class Chuong : MonoBehaviour
             GameObject.Find("txttime").GetComponent<Text>().text =  mintes.ToString() + "m. " + second.ToString() + "s.";
             // Progress fraction, e.g. timestock 60 with tgOld 240 gives 1 - 60/240 = 0.75. tgOld
             // must be non-zero or the division yields infinity or NaN.
-            GameObject.Find("Slider (1)").GetComponent<Slider>().value = 1 - (float)timestock / (float)tgOld;
+            GameObject.Find("Slider (1)").GetComponent<Slider>().value = 1 - (float)timestock / tgOld;
            
         }
         // Saves the remaining seconds every tick under the object's name, so the countdown can be

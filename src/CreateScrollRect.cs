@@ -48,7 +48,7 @@ public class CreateScrollRect : MonoBehaviour {
 	/// </summary>
 	public void createListShop(int i,int j){
 		for (; i <= j; i++) {
-			GameObject item = Instantiate(itemShop) as GameObject;
+			GameObject item = Instantiate(itemShop);
 			//transform.GetChild (6) vì childl số 6 là cahs trình bày của cái items này mà thôi
 			Item luuitem = item.transform.GetChild (6).GetComponent<Item> ();
 			luuitem.id = listItem [i].id;
@@ -65,18 +65,16 @@ public class CreateScrollRect : MonoBehaviour {
 			// Scale is set after parenting because SetParent keeps world scale by default, which
 			// would change localScale.
 			item.transform.SetParent(Container);
-			Vector3 a = new Vector3(1,1,0);
-			item.transform.localScale = a;
+			item.transform.localScale = new Vector3(1,1,0);
 		}
 	}
 
 	public void createListNS(int i,int slns){
-		GameObject item = Instantiate(itemNS) as GameObject;
+		GameObject item = Instantiate(itemNS);
 		item.GetComponent<Image>().sprite=listItemNS[i].imgNongSan;
 		item.transform.GetChild(0).GetComponent<Text>().text=slns.ToString();
 		item.transform.SetParent(cotainerParent);
-		Vector3 a = new Vector3(0.5f,0.5f,0);
-		item.transform.localScale = a;
+		item.transform.localScale = new Vector3(0.5f,0.5f,0);
 	}
 	public void deleteitemNongSanPanel(){
 		int childerCount = cotainerParent.transform.childCount;

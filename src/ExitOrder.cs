@@ -73,7 +73,7 @@ public class ExitOrder : MonoBehaviour {
 			if (i <= 6) {
 				sale = Vector3.zero;
 			} else {
-				sale = new Vector3 (1, 1, 1);
+				sale = Vector3.one;
 			}
 			transform.parent.GetChild (i).transform.localScale = sale;
 		}

@@ -354,7 +354,7 @@ public class Filed : MonoBehaviour
         {
             sprite.sprite = HatGiong.instance.cay2[iDTree];
         }
-        if (PlayerPrefs.GetString("clickField") == ((this.gameObject.name))) {
+        if (PlayerPrefs.GetString("clickField") == this.gameObject.name) {
             mintes = Mathf.FloorToInt(timeFeild / 60);
             second = Mathf.FloorToInt(timeFeild % 60);
             txtTime.text = mintes.ToString() + "m. " + second.ToString() + "s.";

@@ -114,7 +114,7 @@ public class HamDaoMo : MonoBehaviour {
 			second = Mathf.FloorToInt (time % 60);
 			GameObject.Find ("txttime").GetComponent<Text> ().text = mintes.ToString () + "m. " + second.ToString () + "s.";
 			// Fills from 0 to 1 as time drops, e.g. 15 left of 60 gives 0.75.
-			GameObject.Find ("Slider (1)").GetComponent<Slider> ().value = 1-(float)time/(float)tgOld;
+			GameObject.Find ("Slider (1)").GetComponent<Slider> ().value = 1-(float)time/tgOld;
 		}
 		// Saved on every tick, so SaveGame can resume the value after a restart.
 		TimeSave.instan.saveTime (this.gameObject.name, time);

@@ -128,9 +128,9 @@ public class HomeSx : MonoBehaviour {
 			for(int i=0;i<12;i++){
 				GameObject.Find("iconSanXuat").transform.GetChild(i).gameObject.SetActive(false);
 			}
-			if((this.gameObject).GetComponent<CheckTrung>()==null)
-				(this.gameObject).AddComponent<CheckTrung>();
-			CheckTrung a=(this.gameObject).GetComponent<CheckTrung>();
+			if(GetComponent<CheckTrung>()==null)
+				gameObject.AddComponent<CheckTrung>();
+			CheckTrung a=GetComponent<CheckTrung>();
 			a.id=id;
 			a.idSl=idsl;
 			PlayerPrefs.SetString("homesx",this.gameObject.name);
@@ -142,10 +142,7 @@ public class HomeSx : MonoBehaviour {
         
     }
 	int getIdV(string  str){
-		int count=PlayerPrefs.GetInt("idiconsx"+id.ToString()+idsl.ToString()+str);
-
-			return count;
-		
+		return PlayerPrefs.GetInt("idiconsx"+id.ToString()+idsl.ToString()+str);
 	}
     private void OnMouseUp()
     {  
@@ -392,11 +389,11 @@ public class HomeSx : MonoBehaviour {
         {
             if (timelive > 0)
             {
-                GetComponent<SkeletonAnimation>().AnimationName = "active"; ;
+                GetComponent<SkeletonAnimation>().AnimationName = "active";
             }
             else
             {
-               GetComponent<SkeletonAnimation>().AnimationName = "finished"; ;
+               GetComponent<SkeletonAnimation>().AnimationName = "finished";
             }
         }
         // At zero the finished dish goes into the first empty slot in the order 2, 1, 3, and the
@@ -545,7 +542,7 @@ public class HomeSx : MonoBehaviour {
 			GameObject.Find("txttime").GetComponent<Text>().text =mintes+ "m. "+second.ToString()+"s.";
 			// Progress is shown as the fraction of tgOld that has elapsed. tgOld must not be 0, or
 			// the float division gives a non-finite value.
-			GameObject.Find("Slider (1)").GetComponent<Slider>().value=1-(float)timeprebuild/(float)tgOld;
+			GameObject.Find("Slider (1)").GetComponent<Slider>().value=1-(float)timeprebuild/tgOld;
 		}
 		PlayerPrefs.SetInt("timeprebuild"+this.gameObject.name,timeprebuild);
 		TimeSave.instan.saveTime(this.gameObject.name,timeprebuild);

@@ -91,7 +91,7 @@ public class HopThuBtn : MonoBehaviour {
 			HopThu.SetActive (true);
 			HopThu.transform.GetChild (3).GetComponent<Text> ().text = PlayerPrefs.GetInt ("slNongSan" + ns).ToString ();
 		}
-		ClickSetting.instance.clickbutton();;
+		ClickSetting.instance.clickbutton();
 
 	}
 	public void ban(){

@@ -187,7 +187,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
                         // the old local value and cannot also fire.
                         if (numbericon == 0 && spr1.sprite == null)//xử lí spr1,spr2,spr3,kiểm tra icon
                         {
-                            PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 0.ToString(), id);//lưu id icon
+                            PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + "0", id);//lưu id icon
                             themVatNau(numbericon);
                             spr1.sprite = icon;
                             // Only the first ingredient calls seed() on the building.
@@ -199,7 +199,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
                         }
                         if (numbericon == 1 && spr2.sprite == null)
                         {
-                            PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 1.ToString(), id);
+                            PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + "1", id);
                             themVatNau(numbericon);
                             spr2.sprite = icon;
                             PlayerPrefs.SetInt("slNongSan" + idNgLieu.ToString(), PlayerPrefs.GetInt("slNongSan" + idNgLieu.ToString()) - 2);
@@ -211,7 +211,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
                             // Otherwise the drag ends without spending stock.
                             if (PlayerPrefs.GetInt("spr3" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString()) == 1)
                             {
-                                PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 2.ToString(), id);
+                                PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + "2", id);
                                 themVatNau(numbericon);
                                 spr3.sprite = icon;
                                 PlayerPrefs.SetInt("slNongSan" + idNgLieu.ToString(), PlayerPrefs.GetInt("slNongSan" + idNgLieu.ToString()) - 2);
@@ -249,7 +249,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
 
                         if (numbericon == 0 && spr1.sprite == null)//xử lí spr1,spr2,spr3,kiểm tra icon
                         {
-                            PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 0.ToString(), id);//lưu id icon
+                            PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + "0", id);//lưu id icon
                             themVatNau(numbericon);
                             spr1.sprite = icon;
                             GameObject.Find(nameHomeSx).GetComponent<HomeSx>().seed();
@@ -258,7 +258,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
                         }
                         if (numbericon == 1 && spr2.sprite == null)
                         {
-                            PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 1.ToString(), id);
+                            PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + "1", id);
                             themVatNau(numbericon);
                             spr2.sprite = icon;
                             PlayerPrefs.SetInt("slVatPham" + idNgLieu.ToString(), PlayerPrefs.GetInt("slVatPham" + idNgLieu.ToString()) - 2);
@@ -267,7 +267,7 @@ public class IconSanX : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, I
                         {
                             if (PlayerPrefs.GetInt("spr3" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString()) == 1)
                             {
-                                PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + 2.ToString(), id);
+                                PlayerPrefs.SetInt("idiconsx" + PlayerPrefs.GetInt("idhomesx").ToString() + PlayerPrefs.GetInt("idslhomesx").ToString() + "2", id);
                                 themVatNau(numbericon);
                                 spr3.sprite = icon;
                                 PlayerPrefs.SetInt("slVatPham" + idNgLieu.ToString(), PlayerPrefs.GetInt("slVatPham" + idNgLieu.ToString()) - 2);

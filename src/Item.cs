@@ -163,7 +163,7 @@ public class Item : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, IDrag
                     {
                         init.AddComponent<CheckTrung>();
                     }
-                    ribody=init.AddComponent(typeof(Rigidbody2D)) as Rigidbody2D;
+                    ribody=init.AddComponent<Rigidbody2D>();
                     // A kinematic body lets the overlap check work without physics moving the
                     // object.
                     ribody.isKinematic = true;
@@ -180,9 +180,7 @@ public class Item : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, IDrag
                 var target = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 // Snaps to a 0.25 grid. The int cast truncates toward zero, so -0.3 snaps to
                 // -0.25, not -0.5.
-                Vector3 dd = new Vector3((int)(target.x / 0.25f) * 0.25f, (int)(target.y / 0.25f) * 0.25f, 110);
-                dd.z = 0;
-                init.transform.position = dd;
+                init.transform.position = new Vector3((int)(target.x / 0.25f) * 0.25f, (int)(target.y / 0.25f) * 0.25f, 0);
             }
         }
     }

@@ -31,16 +31,15 @@ public class KeoHatGiong : MonoBehaviour , IBeginDragHandler, IPointerDownHandle
     }
     public void OnDrag(PointerEventData eventData)
     {
-        Vector3 vec3 = new Vector3(0, 0, 0);
         // The seed panel is hidden by shrinking its scale to zero.
-        GameObject.Find("PanelGieoHat").transform.localScale = vec3;
+        GameObject.Find("PanelGieoHat").transform.localScale = Vector3.zero;
         Vector2 touch = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         initObject.transform.position = touch;
     }
     public void OnBeginDrag(PointerEventData eventData)
     {
         Vector2 touch = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        initObject = Instantiate(tree, touch, Quaternion.identity) as GameObject;
+        initObject = Instantiate(tree, touch, Quaternion.identity);
     }
 
 }

@@ -20,15 +20,13 @@ public class LiemDrag: MonoBehaviour, IPointerDownHandler, IPointerUpHandler, ID
 		TouchCamera.instan.cam = false;
 	}
 	public void OnPointerUp(PointerEventData eventData){
-		Vector3 posit = new Vector3 (0, 0, 0);
-		GameObject.Find ("PanelLiem").transform.localScale = posit;
+		GameObject.Find ("PanelLiem").transform.localScale = Vector3.zero;
 		TouchCamera.instan.cam = true;
 		// The copy lives only for the drag, and releasing destroys it.
 		Destroy (initObject);
 	}
 	public void OnDrag(PointerEventData eventData){
-		Vector3 posit = new Vector3 (0, 0, 0);
-		GameObject.Find ("PanelLiem").transform.localScale = posit;
+		GameObject.Find ("PanelLiem").transform.localScale = Vector3.zero;
 		GameObject.Find ("PanelLiem").transform.GetChild(1).gameObject.SetActive (false);
 		// Casting to Vector2 drops the depth, so the copy sits at z 0.
 		Vector2 curV = Camera.main.ScreenToWorldPoint (Input.mousePosition);

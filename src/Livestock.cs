@@ -264,7 +264,7 @@ public class Livestock : MonoBehaviour
             second = Mathf.FloorToInt(timestock % 60);
             GameObject.Find("txttime").GetComponent<Text>().text = mintes.ToString() + "m. " + second.ToString() +"s.";
             // Progress fills from 0 to 1, e.g. tgOld 120 with timestock 30 gives 0.75.
-            GameObject.Find("Slider (1)").GetComponent<Slider>().value = 1 - ((float)timestock / (float)tgOld);
+            GameObject.Find("Slider (1)").GetComponent<Slider>().value = 1 - (float)timestock / tgOld;
         }
         TimeSave.instan.saveTime(gameObject.name, timestock);
         if (timestock > 0)

@@ -31,7 +31,7 @@ public class Market : MonoBehaviour {
 		if (Vector3.Distance (vt1, vt2) < 0.05) {
 			TouchCamera.instan.cam = false;
 
-			GameObject.Find ("Market").transform.localScale = new Vector3 (1, 1, 1);
+			GameObject.Find ("Market").transform.localScale = Vector3.one;
 			RandomMarket.instan.donHang ();
 			imgden.SetActive (true);
 		}

@@ -44,11 +44,10 @@ public class SaveGame : MonoBehaviour {
 			// demKeo{j} holds how many objects of kind j were saved; positions are keyed by kind
 			// and index joined as text, so kind 1 index 11 and kind 11 index 1 share "posx111".
 			for (int i = 0; i < PlayerPrefs.GetInt ("demKeo" + j.ToString ()); i++) {
-				int l = i;
-				GameObject gS = Instantiate (obSave [j], new Vector3 (PlayerPrefs.GetFloat ("posx" + j.ToString () + i.ToString ()), PlayerPrefs.GetFloat ("posy" + j.ToString () + i.ToString ()), 0), Quaternion.identity) as GameObject;
+				GameObject gS = Instantiate (obSave [j], new Vector3 (PlayerPrefs.GetFloat ("posx" + j.ToString () + i.ToString ()), PlayerPrefs.GetFloat ("posy" + j.ToString () + i.ToString ()), 0), Quaternion.identity);
 				// The index suffix makes the name unique per object, and every
 				// "time"/"timeout"/"day" key below is built from this name.
-				gS.gameObject.name = gS.gameObject.name+ l.ToString();
+				gS.gameObject.name = gS.gameObject.name+ i.ToString();
 				// Kind 19 uses a non-sprite renderer and its own sort-order component.
 				if (j != 19) {
 					gS.AddComponent<setOder> ();
@@ -61,7 +60,7 @@ public class SaveGame : MonoBehaviour {
 				if (j == 0 || j == 3) {
 					// thuhoach 0 means fed and not yet harvested, so only those resume a countdown;
 					// one never fed has no key and comes back hungry.
-					gS.GetComponent<Livestock> ().idsl = l;
+					gS.GetComponent<Livestock> ().idsl = i;
 					if (PlayerPrefs.GetInt ("thuhoach" + j.ToString () + i.ToString (), 1) == 0) {
 						gS.GetComponent<Livestock> ().timestock = timeSave(PlayerPrefs.GetInt ("time" + gS.gameObject.name), timeht,gS.gameObject.name);
 						if (j == 0) {
@@ -74,11 +73,11 @@ public class SaveGame : MonoBehaviour {
 				} else if (j > 4 && j < 8) {// dao mo
 					// This adds a second setOder; kinds 5 to 7 already got one above.
 					gS.AddComponent<setOder> ();
-					gS.GetComponent<HamDaoMo> ().idsl = l;
+					gS.GetComponent<HamDaoMo> ().idsl = i;
 					gS.GetComponent<HamDaoMo>().time=timeSave(PlayerPrefs.GetInt ("time" + gS.gameObject.name), timeht,gS.gameObject.name);
 				} else if(j>7 && j<17){// trang tri
 					gS.AddComponent<setOder> ();
-					gS.GetComponent<Decoration> ().idsl = l;
+					gS.GetComponent<Decoration> ().idsl = i;
 				}else if(j>16 && j<19){//thu nuoi
 					if (j == 17) {
 						gS.transform.GetChild (1).gameObject.AddComponent<setOderChild> ();
@@ -95,7 +94,7 @@ public class SaveGame : MonoBehaviour {
 						gS.transform.GetChild(3).localScale = new Vector3(0.005f,0.005f,0.005f);
 						gS.transform.GetChild(4).localScale = new Vector3(0.005f,0.005f,0.005f);
 					}
-					gS.GetComponent<Chuong> ().idsl = l;
+					gS.GetComponent<Chuong> ().idsl = i;
 					if (PlayerPrefs.GetInt ("thuhoach" + j.ToString () + i.ToString (), 1) == 0) {
 						gS.GetComponent<Chuong> ().timestock = timeSave(PlayerPrefs.GetInt ("time" + gS.gameObject.name), timeht,gS.gameObject.name);
 						gS.GetComponent<Chuong> ().status.AnimationName = "animation";
@@ -108,7 +107,7 @@ public class SaveGame : MonoBehaviour {
 						gS.AddComponent<setOder> ();
 						gS.transform.GetChild(0).gameObject.AddComponent<setOderChild>();
 					}
-					gS.GetComponent<HomeSx> ().idsl = l;
+					gS.GetComponent<HomeSx> ().idsl = i;
 					// A pending build timer takes priority; production queues resume only when
 					// none is saved.
 					if (PlayerPrefs.HasKey ("timeprebuild" + gS.gameObject.name)) {

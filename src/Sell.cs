@@ -14,7 +14,7 @@ public class Sell : MonoBehaviour {
 		
 			PlayerPrefs.DeleteKey ("tienvpsell");
 			// The panel closes only on a completed sale.
-			transform.parent.transform.localScale = new Vector3 (0, 0, 0);
+			transform.parent.transform.localScale = Vector3.zero;
 		}
 	}
 }

@@ -66,8 +66,8 @@ public class Storage : MonoBehaviour
             tong1();
             txtMax.text = max.ToString();
             txtsl.text = tong.ToString();
-            // The float casts keep the ratio fractional: 30 stored with a maximum of 50 gives 0.6.
-            slider.GetComponent<Slider>().value = (float)tong / (float)max;
+            // The float cast keeps the ratio fractional: 30 stored with a maximum of 50 gives 0.6.
+            slider.GetComponent<Slider>().value = (float)tong / max;
             GameObject.Find("Storage").transform.localScale = Vector3.one;
             TouchCamera.instan.cam = false;
             TouchCamera.instan.obGo = gameObject.name;
@@ -110,8 +110,7 @@ public class Storage : MonoBehaviour
                 g.GetComponent<Image>().sprite = SpriteIconSx.instan.item[i];
                 g.transform.GetChild(0).GetComponent<Text>().text = gt.ToString();
                 g.transform.SetParent(cotainerParent);
-                Vector3 v = new Vector3(0.5f, 0.5f,0f);
-                g.transform.localScale = v;
+                g.transform.localScale = new Vector3(0.5f, 0.5f,0f);
             }
             i++;
         }

@@ -71,7 +71,7 @@ public class Warehouse : MonoBehaviour
             txtMax.text = Max.ToString();
             txtsl.text = TongSoLuong.ToString();
             // Fill ratio, for example 20 stored with a capacity of 50 gives 0.4.
-            slider.GetComponent<Slider>().value = (float)TongSoLuong / (float)Max;
+            slider.GetComponent<Slider>().value = (float)TongSoLuong / Max;
             GameObject.Find("Storage").transform.localScale = Vector3.one;
             TouchCamera.instan.cam = false;
             TouchCamera.instan.obGo = gameObject.name;
