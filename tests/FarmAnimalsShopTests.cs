@@ -28,7 +28,7 @@ static class AnimalsShop
     public static string Buy(int r, string at) { return Host.Run("drag Container11/" + r + "/6 " + at + " " + at); }
 }
 
-public class J04Harvest : Farm
+public class HarvestACrop : Farm
 {
     [Fact]
     public void TheSickleOverARipePlotGivesTwoCropsAndExp()
@@ -49,7 +49,7 @@ public class J04Harvest : Farm
     }
 }
 
-public class J05LevelUp : Farm
+public class LevelUp : Farm
 {
     [Fact]
     public void FiftyExpMakesLevelTwoWithCapsPlotDialogAndRewards()
@@ -70,7 +70,7 @@ public class J05LevelUp : Farm
     }
 }
 
-public class J06Shop : Farm
+public class Shop : Farm
 {
     [Fact]
     public void ShopOpensListsEachTabAndCloses()
@@ -116,7 +116,7 @@ public class J06Shop : Farm
     }
 }
 
-public class J07BuyAndPlace : Farm
+public class BuyAndPlace : Farm
 {
     [Fact]
     public void TheFirstBuildingBoughtStaysIsChargedSavedAndEndsTheTutorial()
@@ -135,7 +135,7 @@ public class J07BuyAndPlace : Farm
     }
 }
 
-public class J08Livestock : Farm
+public class RaiseAnAnimal : Farm
 {
     [Fact]
     public void TapFeedWaitAndHarvestAPhoenix()
@@ -159,7 +159,7 @@ public class J08Livestock : Farm
     }
 }
 
-public class J09Pens : Farm
+public class Pens : Farm
 {
     [Fact]
     public void ASheepDroppedOnABoughtPenIsFedAndHarvested()

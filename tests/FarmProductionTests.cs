@@ -42,7 +42,7 @@ public abstract class FarmProduction : Farm
     }
 }
 
-public class J10Production : FarmProduction
+public class Production : FarmProduction
 {
     [Fact]
     public void PlaceBuildOpenCookAndCollect()
@@ -80,7 +80,7 @@ public class J10Production : FarmProduction
     }
 }
 
-public class J11MiningPit : FarmProduction
+public class MiningPit : FarmProduction
 {
     [Fact]
     public void TapShowsNameAndTimeThenGivesOneItemAndRestarts()
@@ -106,7 +106,7 @@ public class J11MiningPit : FarmProduction
     }
 }
 
-public class J12DiamondSpeedUp : FarmProduction
+public class DiamondSpeedUp : FarmProduction
 {
     [Fact]
     public void PlotBuildAndDishFinishOnTheNextTickForOneDiamondEach()

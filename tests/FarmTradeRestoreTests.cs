@@ -31,7 +31,7 @@ public abstract class TradeFarm : Farm
     protected static Vector3 Where(string name) { return Find(name).transform.position; }
 }
 
-public class J13StorageAndBarn : TradeFarm
+public class StorageAndBarn : TradeFarm
 {
     [Fact]
     public void EachPanelListsItsItemsTotalCapAndFill()
@@ -63,7 +63,7 @@ public class J13StorageAndBarn : TradeFarm
     }
 }
 
-public class J14Mailbox : TradeFarm
+public class Mailbox : TradeFarm
 {
     [Fact]
     public void AVisitorBuysEightCropsThenTheMailboxLocks()
@@ -89,7 +89,7 @@ public class J14Mailbox : TradeFarm
     }
 }
 
-public class J15Market : TradeFarm
+public class SellAtTheMarket : TradeFarm
 {
     [Fact]
     public void SellAnOrderThenCancelOneAndGetANewOrderAfter20s()
@@ -118,7 +118,7 @@ public class J15Market : TradeFarm
     }
 }
 
-public class J16ClearAnObstacle : TradeFarm
+public class ClearAnObstacle : TradeFarm
 {
     [Fact]
     public void ThunderNeedsAnOrbAndTheTreeStaysGone()
@@ -142,7 +142,7 @@ public class J16ClearAnObstacle : TradeFarm
     }
 }
 
-public class J17RestoreOnRestart : TradeFarm
+public class RestoreOnRestart : TradeFarm
 {
     [Fact]
     public void ObjectsStandWhereTheyWereAndTimersLoseTheTimeAway()

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 18-26: ads, exit, music, language, closing panels, draw order, camera, sounds, wipe.</summary>
-public abstract class J18To26Farm : Farm
+/// <summary>Ads, exit, music, language, closing panels, draw order, camera, sounds, wipe.</summary>
+public abstract class UiFarm : Farm
 {
     protected static void Restart(params (string key, int value)[] prefs)
     {
@@ -17,7 +17,7 @@ public abstract class J18To26Farm : Farm
     protected static int Order(string path) { return Find(path).GetComponent<SpriteRenderer>().sortingOrder; }
 }
 
-public class J18VideoAd : J18To26Farm
+public class VideoAd : UiFarm
 {
     [Fact]
     public void TheGiftOffersAVideoWithoutAnAdItSaysSoAPaidAdGivesThreeDiamonds()
@@ -37,7 +37,7 @@ public class J18VideoAd : J18To26Farm
     }
 }
 
-public class J19Exit : J18To26Farm
+public class Exit : UiFarm
 {
     [Fact]
     public void EscapeOpensTheDialogNoClosesItOkThanksShowsAnAdAndQuitsAfterHalfASecond()
@@ -62,7 +62,7 @@ public class J19Exit : J18To26Farm
     }
 }
 
-public class J20Music : J18To26Farm
+public class Music : UiFarm
 {
     [Fact]
     public void TheMusicButtonMutesAndUnmutesAndItsLabelAlternates()
@@ -78,7 +78,7 @@ public class J20Music : J18To26Farm
     }
 }
 
-public class J21Language : J18To26Farm
+public class GameLanguage : UiFarm
 {
     [Fact]
     public void VietnameseSwitchesMessagesLabelsImagesAndTitlesButNotTheCropNames()
@@ -109,7 +109,7 @@ public class J21Language : J18To26Farm
     }
 }
 
-public class J22ClosePanels : J18To26Farm
+public class ClosePanels : UiFarm
 {
     [Fact]
     public void ATapOnEmptyGroundClosesTheOpenPanelsAndFreesTheCamera()
@@ -165,7 +165,7 @@ public class J22ClosePanels : J18To26Farm
     }
 }
 
-public class J23DrawOrder : J18To26Farm
+public class DrawOrder : UiFarm
 {
     [Fact]
     public void PlacedAndRestoredObjectsDrawLowerInFrontChildrenOneAboveTheirParent()
@@ -192,7 +192,7 @@ public class J23DrawOrder : J18To26Farm
     }
 }
 
-public class J24Camera : J18To26Farm
+public class CameraPanAndFocus : UiFarm
 {
     [Fact]
     public void ADragOnTheMapPansTheCameraATapMovesItToTheObject()
@@ -216,7 +216,7 @@ public class J24Camera : J18To26Farm
     }
 }
 
-public class J25Sounds : J18To26Farm
+public class Sounds : UiFarm
 {
     [Fact]
     public void ButtonsHarvestsSalesClearingAndLevelUpsPlayTheirSounds()
@@ -236,7 +236,7 @@ public class J25Sounds : J18To26Farm
     }
 }
 
-public class J26Wipe : J18To26Farm
+public class Wipe : UiFarm
 {
     [Fact]
     public void AnEnabledXoaDeletesEverySavedKey()

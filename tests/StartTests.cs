@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class J01LoadingScreen
+public class LoadingScreen
 {
     [Fact]
     public void TheBarFillsAfterASecondThenPlayLoadsTheFarm()
@@ -24,7 +24,7 @@ public class J01LoadingScreen
     }
 }
 
-public class J02FirstStart : Farm
+public class FirstStart : Farm
 {
     [Fact]
     public void SeedsGoldLevelCapsShopAndPlots()
@@ -42,7 +42,7 @@ public class J02FirstStart : Farm
     }
 }
 
-public class J03PlantACrop : Farm
+public class PlantACrop : Farm
 {
     [Fact]
     public void ASeedDraggedOverEmptyPlotsPlantsEachAndGrows()
