@@ -26,10 +26,10 @@ public class Item : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, IDrag
 
     void Start()
     {
-        int numer = Convert.ToInt32(PlayerPrefs.GetString("level"));
+        int level = Convert.ToInt32(PlayerPrefs.GetString("level"));
         // The lock overlay (child 4) is hidden when the required level in txtLevel is at or below
         // the saved level. Both are parsed as integers, so non-numeric text throws.
-        if (Convert.ToInt32(txtLevel.text) <= numer)
+        if (Convert.ToInt32(txtLevel.text) <= level)
         {
             transform.parent.GetChild(4).gameObject.SetActive(false);
         }
@@ -147,11 +147,11 @@ public class Item : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, IDrag
 
     public void OnDrag(PointerEventData eventData)
     {
-        int numer = Convert.ToInt32(PlayerPrefs.GetString("level"));
+        int level = Convert.ToInt32(PlayerPrefs.GetString("level"));
         target = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // Dragging works only while under the purchase cap and at or above the required level.
         if (Convert.ToInt32(txtslKeo.text) < Convert.ToInt32(txtslMax.text)
-            && Convert.ToInt32(txtLevel.text) <= numer)
+            && Convert.ToInt32(txtLevel.text) <= level)
         {
             if (check)
             {
@@ -177,7 +177,6 @@ public class Item : MonoBehaviour, IPointerUpHandler, IPointerDownHandler, IDrag
             }
             else
             {
-                var target = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 // Snaps to a 0.25 grid. The int cast truncates toward zero, so -0.3 snaps to
                 // -0.25, not -0.5.
                 init.transform.position = new Vector3((int)(target.x / 0.25f) * 0.25f, (int)(target.y / 0.25f) * 0.25f, 0);
